@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI.Extensions;
+
+/// <summary>
+/// Turns the KGF touch panel off when a touch starts near the bottom or right edge, so the vertical
+/// scroll there gets the touch.
+/// </summary>
+public class KgfSliderPan : MonoBehaviour
+{
+    private Vector2 firstPos;
+    public GameObject kgfTouch;
+
+    // Update is called once per frame
+    void Update()
+    {
+        //Disable Kgf scroll touch panel while using the script. Used in in gallery scenes to show vertical scroll.
+        if (Input.touchCount > 0)
+        {
+            Touch touch1 = Input.GetTouch(0);
+            if (touch1.phase == TouchPhase.Began)
+            {
+                firstPos = new Vector2(touch1.position.x, touch1.position.y);
+                // Both the bottom-edge test and the right-edge test use Screen.width. On a
+                // 1080-wide screen, touches below y=108 or right of x=972 turn the panel off.
+                if (firstPos.y < Screen.width * 0.1f || firstPos.x > Screen.width * 0.9f)
+                {
+                    kgfTouch.SetActive(false);
+                }
+                else
+                {
+                    kgfTouch.SetActive(true);
+                }
+                
+            }
+        }
+    }
+}
