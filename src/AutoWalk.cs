@@ -101,6 +101,7 @@ public class AutoWalk : MonoBehaviour
             SettingsButtonStandAlone.SetActive(false);
 
             homeSceneButtonParent.SetActive(false);
+            autoWalkCounter++;
         }
         else
         {

@@ -6,18 +6,6 @@ using UnityEngine;
 /// </summary>
 
 [Serializable]
-public class AutographAssets
-{
-    public bool interactableFloor;
-    public GameObject floorNum;
-    public GameObject bhkNumerPanel;
-    /// <summary>
-    /// One entry per BHK type, each holding its images.
-    /// </summary>
-    public AutographBHKDetails[] bhkNum;
-}
-
-[Serializable]
 public class AutographBHKDetails
 {
     public GameObject bhknum;

@@ -3,9 +3,9 @@ using UnityEngine.SceneManagement;
 
 public class ContactUsMenu : MonoBehaviour
 {
-    private GameObject ContactUsPage;
-    private GameObject LocationPage;
-    private GameObject SocialPage;
+    public GameObject ContactUsPage;
+    public GameObject LocationPage;
+    public GameObject SocialPage;
 
     public string emailid;
 
@@ -145,6 +145,7 @@ public class ContactUsMenu : MonoBehaviour
 
     public void Share()
     {
+        ShareProject(Application.productName, "https://www.homebuilder.example");
     }
 
     /// <summary>

@@ -384,7 +384,7 @@ public class GalleryEnableDisableScript : MonoBehaviour {
         interiorCollagePanel.SetActive(true);
         galleryFullImageParentInterior.SetActive(false);
 
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < 9; i++)
         {
             interiorPanels[i].SetActive(false);
             

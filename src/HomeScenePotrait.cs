@@ -15,6 +15,7 @@ public class AutographAssets
     /// </summary>
     [Header("Floor/s to Interact with")]
     public bool interactableFloor;
+    public GameObject floorNum;
     public string _PermanentString = "";
     public string _VRModelURL;
     [Header("BHK Panel List")]
@@ -22,7 +23,7 @@ public class AutographAssets
     public string _PermanentString2 = "";
 
     [Header("BHK Panel Assets")]
-    public BHKPanel[] bhkNum;
+    public AutographBHKDetails[] bhkNum;
 
     
 }
@@ -37,6 +38,7 @@ public class MonoGramAssets
     /// </summary>
     [Header("Floor/s to Interact with")]
     public bool interactableFloor;
+    public GameObject floorNum;
     public string _PermanentString = "";
     public string _VRModelURL;
     [Header("BHK Panel List")]
@@ -44,7 +46,7 @@ public class MonoGramAssets
     public string _PermanentString2 = "";
 
     [Header("BHK Panel Assets")]
-    public BHKPanel[] bhkNum;
+    public MonogramBHKDetails[] bhkNum;
 }
 
 //For Signature

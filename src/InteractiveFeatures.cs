@@ -144,6 +144,7 @@ public class InteractiveFeatures : MonoBehaviour
         // Each mode change hides the floor-plan info panel first, then closes the menu if it is
         // open.
         CloseLayout();
+        isHoverMode = true;
         if (InteractiveBool == 1)
         {
             InteractiveMenu();
@@ -153,6 +154,7 @@ public class InteractiveFeatures : MonoBehaviour
     public void WalkMode()
     {
         CloseLayout();
+        isWalkMode = true;
         VirtualTourToWalkMode.walkCanvasDisable = true;
         if (InteractiveBool == 1)
         {
@@ -163,6 +165,7 @@ public class InteractiveFeatures : MonoBehaviour
     public void VirtualTourMode()
     {
         CloseLayout();
+        isVirtualTourMode = true;
         if (InteractiveBool == 1)
         {
             InteractiveMenu();

@@ -5,15 +5,6 @@ using UnityEngine;
 /// </summary>
 
 [Serializable]
-public class MonoGramAssets
-{
-    public bool interactableFloor;
-    public GameObject floorNum;
-    public GameObject bhkNumerPanel;
-    public MonogramBHKDetails[] bhkNum;
-}
-
-[Serializable]
 public class MonogramBHKDetails
 {
     public GameObject bhknum;

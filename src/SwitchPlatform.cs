@@ -12,7 +12,8 @@ public class SwitchPlatform : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        standAlone = isStandAlone;
+        android = isAndroid;
     }
 
     // Update is called once per frame

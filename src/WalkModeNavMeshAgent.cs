@@ -27,6 +27,7 @@ public class WalkModeNavMeshAgent : MonoBehaviour
     private void OnEnable()
     {
         checkDestination = false;
+        agent = walkModeTouch.PlayerTouch.GetComponent<NavMeshAgent>();
     }
 
 
