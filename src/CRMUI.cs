@@ -14,6 +14,8 @@ using UnityEngine.EventSystems;
 public class CRMUI : MonoBehaviour
 {
     public static string apartmentInfoApi = "https://status.example/crm/api.php?method=getApartmentStatus";
+    public static string smtpHost = "smtp.gmail.com";
+    public static int smtpPort = 587;
 
     public GameObject floorPanel;
     public GameObject selectButton, cancelButton, scrollContent;
@@ -320,7 +322,7 @@ public class CRMUI : MonoBehaviour
                             }
                             else if (ch[ch.Length - 2] + "" + ch[ch.Length - 1] + "th FLOOR" == "21th FLOOR")
                             {
-                                floorPlanImagesParent.transform.GetChild(i).GetChild(b).GetChild(1).gameObject.transform.GetComponent<Text>().text = ch[ch.Length - 2] + "" + ch[ch.Length - 1] + "st FLOOR";
+                                floorPlanImagesParent.transform.GetChild(i).GetChild(b).GetChild(1).gameObject.transform.GetComponent<Text>().text = ch[ch.Length - 2] + "" + ch[ch.Length - 1] + "th FLOOR";
                             }
                             else if (ch[ch.Length - 2] + "" + ch[ch.Length - 1] + "th FLOOR" == "22th FLOOR")
                             {
@@ -561,9 +563,9 @@ public class CRMUI : MonoBehaviour
         mail.Attachments.Add(attachment);
         successText.text = "Success : 9";
 
-        SmtpClient smtpServer = new SmtpClient("smtp.gmail.com");
+        SmtpClient smtpServer = new SmtpClient(smtpHost);
         successText.text = "Success : 10";
-        smtpServer.Port = 587;
+        smtpServer.Port = smtpPort;
         successText.text = "Success : 11";
         smtpServer.Credentials = new NetworkCredential("info@developer.example", "YOUR_SMTP_PASSWORD") as ICredentialsByHost;
         successText.text = "Success : 12";

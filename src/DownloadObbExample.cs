@@ -73,7 +73,7 @@ public class DownloadObbExample : MonoBehaviour
             // Polls every half second until the main path changes, then loads the same scene.
             yield return new WaitForSeconds(0.5f);
             mainPath = GooglePlayDownloader.GetMainOBBPath(expPath);
-        } while (mainPath == string.Empty) ;
+        } while (mainPath == null);
         SceneManager.LoadScene(nextScene);
     }
 

@@ -1257,7 +1257,7 @@ public class HomeScenePotrait : MonoBehaviour
             signatureHeaderGallery.transform.GetChild(1).transform.GetChild(currentPage).gameObject.GetComponentInChildren<Toggle>().isOn = true;
         }
 
-        if (autographActive == true)
+        if (autographMainActive == true)
         {
             currentPage = currentMainPanelGallery.transform.GetChild(1).GetComponent<UnityEngine.UI.Extensions.HorizontalScrollSnap>()._currentPage;
             autographHeaderGallery.GetComponent<ScrollRect>().horizontalNormalizedPosition = currentMainPanelGallery.transform.GetChild(1).GetComponent<ScrollRect>().horizontalNormalizedPosition;
@@ -1269,7 +1269,7 @@ public class HomeScenePotrait : MonoBehaviour
             autographHeaderGallery.GetComponent<FingersDrag>().Reset();
         }
 
-        if (monogramActive == true)
+        if (monogramMainActive == true)
         {
             currentPage = currentMainPanelGallery.transform.GetChild(1).GetComponent<UnityEngine.UI.Extensions.HorizontalScrollSnap>()._currentPage;
             monogramHeaderGallery.GetComponent<ScrollRect>().horizontalNormalizedPosition = currentMainPanelGallery.transform.GetChild(1).GetComponent<ScrollRect>().horizontalNormalizedPosition;
@@ -1315,7 +1315,7 @@ public class HomeScenePotrait : MonoBehaviour
             }
             currentMainPanelGallery.transform.GetChild(2).transform.GetChild(2).transform.GetChild(currentPage).gameObject.GetComponentInChildren<Toggle>().isOn = true;
         }
-        if (autographActive == true)
+        if (autographMainActive == true)
         {
             currentPage = autographHeaderGallery.GetComponent<UnityEngine.UI.Extensions.HorizontalScrollSnap>()._currentPage;
             currentMainPanelGallery.transform.GetChild(1).GetComponent<ScrollRect>().horizontalNormalizedPosition = autographHeaderGallery.GetComponent<ScrollRect>().horizontalNormalizedPosition;
@@ -1325,7 +1325,7 @@ public class HomeScenePotrait : MonoBehaviour
             }
             currentMainPanelGallery.transform.GetChild(2).transform.GetChild(2).transform.GetChild(currentPage).gameObject.GetComponentInChildren<Toggle>().isOn = true;
         }
-        if (monogramActive == true)
+        if (monogramMainActive == true)
         {
             currentPage = monogramHeaderGallery.GetComponent<UnityEngine.UI.Extensions.HorizontalScrollSnap>()._currentPage;
             currentMainPanelGallery.transform.GetChild(1).GetComponent<ScrollRect>().horizontalNormalizedPosition = monogramHeaderGallery.GetComponent<ScrollRect>().horizontalNormalizedPosition;

@@ -33,7 +33,7 @@ public class LayoutMenu : MonoBehaviour
         }
         // Each opening starts from the left end of the strip and with only the first circle toggle
         // selected.
-        InteriorsPanel.GetComponentInChildren<ScrollRect>().horizontalNormalizedPosition = 0;
+        InteriorsPanel.GetComponentInChildren<ScrollRect>(true).horizontalNormalizedPosition = 0;
         foreach(Transform T in InteriorCircle.transform)
         {
             T.gameObject.GetComponentInChildren<Toggle>().isOn = false;
@@ -57,7 +57,7 @@ public class LayoutMenu : MonoBehaviour
         {
             GameObject.FindGameObjectWithTag("SceneUI").transform.localScale = new Vector3(0, 0, 0);
         }
-        ExteriorsPanel.GetComponentInChildren<ScrollRect>().horizontalNormalizedPosition = 0;
+        ExteriorsPanel.GetComponentInChildren<ScrollRect>(true).horizontalNormalizedPosition = 0;
         foreach (Transform T in ExteriorCircle.transform)
         {
             T.gameObject.GetComponentInChildren<Toggle>().isOn = false;

@@ -31,7 +31,7 @@ public class LoadingSceneHome : MonoBehaviour   {
 		float i = 0f;
 		float j = 0f;
 
-		SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
+		AsyncOperation async = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
 
 		// Runs only if isLoading is already true, since Start does not set it. The rings turn 5
 		// degrees per frame, with the second ring turning the other way. The loop ends once the
@@ -53,9 +53,8 @@ public class LoadingSceneHome : MonoBehaviour   {
 			yield return null;
 		}
 		isGoingHome = false;
-		// A second additive load of the same scene follows. isGoingHome becomes true once progress
-		// reaches 99.99%.
-		AsyncOperation async = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
+		// The progress of that one load is shown. isGoingHome becomes true once progress reaches
+		// 99.99%.
 		while(!async.isDone)
 		{
 			yield return null;

@@ -7,7 +7,7 @@ namespace UnityEngine.UI.Extensions
 {
     /// <summary>
     /// Pages are the children of the ScrollRect's content. Setting CurrentPage scrolls to that page;
-    /// each Update the page follows the nearest page of the scroll position.
+    /// with two or more pages, each Update the page follows the nearest page of the scroll position.
     /// </summary>
     public class HorizontalScrollSnap : MonoBehaviour
     {
@@ -50,7 +50,6 @@ namespace UnityEngine.UI.Extensions
             int pages = PageCount(scroll);
             if (pages <= 1)
             {
-                _currentPage = 0;
                 return;
             }
             int page = (int)System.Math.Round(scroll.horizontalNormalizedPosition * (pages - 1));

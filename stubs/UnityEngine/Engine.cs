@@ -224,8 +224,9 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
+                // As in the engine, an exception in a message is logged and the frame goes on.
+                Debug.LogError(e.InnerException);
+                return;
             }
             if (result is IEnumerator routine && b is MonoBehaviour mb) StartCoroutine(mb, routine, null);
         }
@@ -282,7 +283,17 @@ namespace UnityEngine
             {
                 if (c.done) return;
                 IEnumerator top = c.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try
+                {
+                    more = top.MoveNext();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(e);
+                    break;
+                }
+                if (!more)
                 {
                     c.stack.Pop();
                     continue;
