@@ -322,7 +322,7 @@ public class CRMUI : MonoBehaviour
                             }
                             else if (ch[ch.Length - 2] + "" + ch[ch.Length - 1] + "th FLOOR" == "21th FLOOR")
                             {
-                                floorPlanImagesParent.transform.GetChild(i).GetChild(b).GetChild(1).gameObject.transform.GetComponent<Text>().text = ch[ch.Length - 2] + "" + ch[ch.Length - 1] + "th FLOOR";
+                                floorPlanImagesParent.transform.GetChild(i).GetChild(b).GetChild(1).gameObject.transform.GetComponent<Text>().text = ch[ch.Length - 2] + "" + ch[ch.Length - 1] + "st FLOOR";
                             }
                             else if (ch[ch.Length - 2] + "" + ch[ch.Length - 1] + "th FLOOR" == "22th FLOOR")
                             {

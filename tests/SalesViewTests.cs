@@ -153,6 +153,7 @@ public class SalesViewTests : EngineTest
         Assert.False(crm.floorNumberText.gameObject.activeSelf);
         Assert.True(Layout(5).gameObject.activeInHierarchy && crm.statusPanel.activeSelf);
         Assert.Equal("5th FLOOR", Layout(5).GetChild(1).GetComponent<Text>().text);
+        Assert.Equal(new Vector2(200, 50), Layout(5).GetChild(1).GetComponent<RectTransform>().sizeDelta);
         Until(() => crm.statusText.text == "Available");
         crm.emailID.text = "buyer@example.com";
         Click(crm.cancelButton, crm.CloseIndividualsLayout);
@@ -160,7 +161,7 @@ public class SalesViewTests : EngineTest
         Assert.Equal(("Loading.....", Color.black, ""), (crm.statusText.text, crm.statusText.color, crm.emailID.text));
         Assert.Equal("5th Floor", crm.floorNumberText.text.Trim());
         Click(crm.statusPanel, crm.OnBookOnlineClick);
-        Assert.Single(Application.OpenedURLs);
+        Assert.StartsWith("https://booking.example/", Assert.Single(Application.OpenedURLs));
 
         // The layout's tour button: the sales view goes, the tour comes through the loading scene.
         OpenLayout(5, "501");
