@@ -14,16 +14,16 @@ public abstract class EngineTest : IDisposable
 {
     protected readonly string PlayerDir = Path.Combine(Path.GetTempPath(), "walkthrough-tests", Guid.NewGuid().ToString("N"));
 
+    /// <summary>The statics of the scripts as their initialisers left them, restored before each test.</summary>
+    static readonly (FieldInfo, object)[] Initial = typeof(HomeScene).Assembly.GetTypes()
+        .Where(t => !t.Name.Contains('<') && !(t.Namespace ?? "").StartsWith("UnityEngine") && !t.IsGenericTypeDefinition)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
     protected EngineTest()
     {
         Engine.Reset();
-        foreach (Type t in typeof(HomeScene).Assembly.GetTypes()
-            .Where(t => !t.Name.Contains('<') && !(t.Namespace ?? "").StartsWith("UnityEngine") && !t.IsGenericTypeDefinition))
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            t.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var (field, value) in Initial) field.SetValue(null, value);
         Application.persistentDataPath = Path.Combine(PlayerDir, "persistent");
         Application.streamingAssetsPath = Path.Combine(PlayerDir, "StreamingAssets");
         Application.platform = RuntimePlatform.LinuxPlayer;

@@ -6,16 +6,6 @@ using Xunit;
 
 public class WalkTests : EngineTest
 {
-    // The base's rerun of static initialisers does nothing on .NET 10 (a type initialiser runs once
-    // per process), so the initial values these jobs read are put back here.
-    public WalkTests()
-    {
-        VirtualTourToWalkMode.walkCanvasDisable = true;
-        WalkInstruction.walkCounter = WalkInstruction.lookCounter = 1;
-        HomeScene.VirtualHotspot = true;
-        WalkModeToVirtualMode.counter = 1;
-    }
-
     /// <summary>SwitchPlatform started a frame earlier (it lives in the Home scene).</summary>
     static void Platform(bool android)
     {
