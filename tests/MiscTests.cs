@@ -95,6 +95,8 @@ public class MiscTests : EngineTest
     {
         var sp = Add<SwitchPlatform>();
         sp.isAndroid = true;
+        foreach (var go in new[] { sp.UIManagerAndroid, sp.UICanvasAndroid, sp.UIManagerStandAlone, sp.UICanvasStandAlone })
+            go.SetActive(go.name.EndsWith("StandAlone"));
         Frames(1);
         Assert.True(sp.UIManagerAndroid.activeSelf && sp.UICanvasAndroid.activeSelf);
         Assert.False(sp.UIManagerStandAlone.activeSelf || sp.UICanvasStandAlone.activeSelf);

@@ -60,7 +60,7 @@ public static class Program
         Console.WriteLine($"{Time.time,5:0.00} s  splash {Shown(home.Splash)}");
     }
 
-    /// <summary>The portrait app: the towers home with its first-run disclaimer, instructions and menu.</summary>
+    /// <summary>The portrait app: the towers home with its first-run disclaimer.</summary>
     static void Portrait()
     {
         // A fresh device with no stored prefs; the home scene laid out with its menu off-screen left.
@@ -69,27 +69,13 @@ public static class Program
         Engine.RegisterScene("HomePortrait", () =>
         {
             home = Inspector.Fill(new GameObject("HomeScenePotrait").AddComponent<HomeScenePotrait>());
-            var icon = new GameObject("icon");
-            icon.transform.SetParent(home.menuButton.transform, false);
-            icon.AddComponent<UnityEngine.UI.Image>();
             home.homeInstructions.SetActive(false);
-            home.quitParent.SetActive(false);
             home.menuPanel.transform.localPosition = new Vector3(-800, 0, 0);
         });
 
         Engine.Start("HomePortrait");
-        Engine.Step();
-        Console.WriteLine($"{Time.time,5:0.00} s  scene {SceneManager.GetActiveScene().name}, {Screen.orientation}, disclaimer {Shown(home.disclaimer)}");
-        home.DisclamerAgree();
         Engine.RunSeconds(1);
-        Console.WriteLine($"{Time.time,5:0.00} s  agreed: disclaimer {Shown(home.disclaimer)}, instructions {Shown(home.homeInstructions)}");
-        home.LetsGo();
-        home.MenuSlideOpen();
-        Engine.RunSeconds(0.5f);
-        Console.WriteLine($"{Time.time,5:0.00} s  instructions {Shown(home.homeInstructions)}, menu at x = {home.menuPanel.transform.localPosition.x}, " +
-            $"discover at x = {home.discoverPanel.transform.localPosition.x}");
-        Input.keys.Add(KeyCode.Escape);
-        Engine.Step();
-        Console.WriteLine($"{Time.time,5:0.00} s  Escape: quit prompt {Shown(home.quitParent)}");
+        Console.WriteLine($"{Time.time,5:0.00} s  scene {SceneManager.GetActiveScene().name}, {Screen.orientation}, disclaimer {Shown(home.disclaimer)}, " +
+            $"instructions {Shown(home.homeInstructions)}, menu at x = {home.menuPanel.transform.localPosition.x}");
     }
 }
