@@ -2,8 +2,4 @@
 // using directive, so it just has to exist.
 namespace DentedPixel
 {
-    // An empty namespace declaration does not make the namespace exist; this type does.
-    internal static class DentedPixelNamespace
-    {
-    }
 }

@@ -37,17 +37,6 @@ namespace UnityEngine
             if (!IsNull(obj)) Engine.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj)) Engine.DestroyNow(obj);
-        }
-
-        public static void DontDestroyOnLoad(Object obj)
-        {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.sceneHandle = -1;
-        }
-
         /// <summary>Components of the type on active objects, as an array of that element type.</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
@@ -59,10 +48,6 @@ namespace UnityEngine
             for (int i = 0; i < found.Count; i++) arr.SetValue(found[i], i);
             return (Object[])arr;
         }
-
-        public static T[] FindObjectsOfType<T>() where T : Object => (T[])FindObjectsOfType(typeof(T));
-
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
@@ -100,8 +85,6 @@ namespace UnityEngine
             if (was != activeInHierarchy) Engine.HierarchyActivationChanged(this, !was);
         }
 
-        public bool CompareTag(string t) => tag == t;
-
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(Type type)
@@ -115,7 +98,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
@@ -134,16 +116,6 @@ namespace UnityEngine
             if (!includeInactive && !t.gameObject.activeInHierarchy) return;
             list.AddRange(t.gameObject.GetComponents<T>());
             foreach (Transform child in t.children.ToList()) Collect(child, includeInactive, list);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
         }
 
         /// <summary>An active object by name, or by a path of names separated by '/'.</summary>
@@ -165,8 +137,6 @@ namespace UnityEngine
         }
 
         public static GameObject FindGameObjectWithTag(string tag) => Engine.Objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 
         public void SendMessage(string methodName) => SendMessage(methodName, null);
 
@@ -190,8 +160,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public bool CompareTag(string t) => gameObject.tag == t;
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName, null);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
     }
@@ -218,8 +186,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
-
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -244,8 +210,6 @@ namespace UnityEngine
             yield return new WaitForSeconds(time);
             Engine.Invoke(this, methodName, null);
         }
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -287,7 +251,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public int GetChildCount() => children.Count;
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         /// <summary>A child by name, or by a path of names separated by '/'.</summary>
@@ -301,8 +264,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public Transform FindChild(string path) => Find(path);
 
         public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
@@ -333,8 +294,6 @@ namespace UnityEngine
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
 
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) => Rotate(eulers.x, eulers.y, eulers.z, relativeTo);
 
         public void Rotate(float x, float y, float z) => Rotate(x, y, z, Space.Self);
@@ -348,8 +307,6 @@ namespace UnityEngine
 
         public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 
-        public void Translate(Vector3 d) => position += rotation * d;
-
         public void LookAt(Transform target) => LookAt(target.position);
 
         public void LookAt(Vector3 worldPosition)
@@ -362,12 +319,9 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta;
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
     }
 
     public enum Space { World, Self }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
@@ -377,15 +331,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 }
 
 namespace UnityEngine.Serialization

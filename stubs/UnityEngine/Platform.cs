@@ -44,13 +44,10 @@ namespace UnityEngine
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
         public static void SetFloat(string key, float value) => Set(key, value.ToString("R", CultureInfo.InvariantCulture));
-        public static void SetString(string key, string value) => Set(key, value);
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0) =>
             Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out string v) ? v : defaultValue;
-        public static void Save() { }
     }
 
     public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer, WindowsEditor }
@@ -132,11 +129,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public enum KeyCode { None, Escape, Space, Return, Mouse0 }
@@ -158,7 +153,7 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         public static readonly Gyroscope gyro = new Gyroscope();
 
-        /// <summary>When true, the press and release edges last only one frame.</summary>
+        /// <summary>Press and release edges last one frame.</summary>
         internal static void EndFrame()
         {
             Array.Clear(mouseButtonsDown, 0, 3);
@@ -303,7 +298,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class SphereCollider : Collider { }
@@ -312,10 +306,7 @@ namespace UnityEngine
 
     public class MeshCollider : Collider { }
 
-    public class Camera : Behaviour
-    {
-        public float fieldOfView = 60;
-    }
+    public class Camera : Behaviour { }
 
     public class Canvas : Behaviour
     {

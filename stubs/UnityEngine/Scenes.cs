@@ -23,17 +23,10 @@ namespace UnityEngine.SceneManagement
         internal int handle;
         public string name { get; internal set; }
         public bool isLoaded { get { int h = handle; return h != 0 && SceneManager.loaded.Any(s => s.handle == h); } }
-        public bool IsValid() => handle != 0;
-        public int buildIndex => -1;
         public static bool operator ==(Scene a, Scene b) => a.handle == b.handle;
         public static bool operator !=(Scene a, Scene b) => a.handle != b.handle;
         public override bool Equals(object o) => o is Scene s && s.handle == handle;
         public override int GetHashCode() => handle;
-        public GameObject[] GetRootGameObjects()
-        {
-            int h = handle;
-            return Engine.Objects.Where(g => g.transform.parent == null && g.sceneHandle == h).ToArray();
-        }
     }
 
     public static class SceneManager
@@ -89,12 +82,6 @@ namespace UnityEngine.SceneManagement
         public static bool UnloadScene(string name) => Unload(GetSceneByName(name));
 
         public static bool UnloadScene(Scene scene) => Unload(scene);
-
-        public static AsyncOperation UnloadSceneAsync(string name)
-        {
-            bool ok = Unload(GetSceneByName(name));
-            return ok ? new AsyncOperation { isDone = true, progress = 1 } : null;
-        }
 
         static bool Unload(Scene scene)
         {

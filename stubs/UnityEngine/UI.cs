@@ -11,7 +11,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
             foreach (UnityAction a in listeners.ToArray()) a();
@@ -84,9 +83,7 @@ namespace UnityEngine.EventSystems
         public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
     }
 
-    public class BaseEventData { }
-
-    public class PointerEventData : BaseEventData { }
+    public class PointerEventData { }
 
     public interface IPointerEnterHandler
     {

@@ -52,7 +52,6 @@ namespace UnityEngine
         public bool isDone => task.IsCompleted;
         public float progress => isDone ? 1 : 0.5f;
         public override bool keepWaiting => !isDone;
-        public string error => task.IsFaulted ? task.Exception.GetBaseException().Message : null;
         public byte[] bytes => task.IsCompletedSuccessfully ? task.Result : new byte[0];
         public string text => Encoding.UTF8.GetString(bytes);
         public void Dispose() { }
