@@ -18,11 +18,6 @@ public class Orbit_Box_CamSettings : MonoBehaviour
 
     public void Apply()
     {
-        if (itsOrbitBox == null)
-        {
-            Debug.LogWarning("Orbit_Box_CamSettings " + name + " has no Orbit_Box to apply to.");
-            return;
-        }
         if (itsTarget != null)
         {
             itsOrbitBox.itsTarget = itsTarget;

@@ -8,16 +8,14 @@ using UnityEngine;
 public class HighQualityPlayback : MonoBehaviour
 {
     public string videoId;
-    public bool isReady;
     public bool isPlaying;
     public bool isFinished;
 
     /// <summary>
-    /// Readies the player; also called directly by PlayVideo before each play.
+    /// Nothing to ready here; PlayVideo calls it directly before each play.
     /// </summary>
     public void Awake()
     {
-        isReady = true;
     }
 
     /// <summary>

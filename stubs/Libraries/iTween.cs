@@ -37,7 +37,8 @@ public class iTween : MonoBehaviour
     private bool stopped;
 
     /// <summary>
-    /// Pairs up name, value, name, value... into a Hashtable. A trailing name without a value is
+    /// Pairs up name, value, name, value... into a Hashtable whose keys compare without case. A
+    /// trailing name without a value is
     /// ignored.
     /// </summary>
     public static Hashtable Hash(params object[] args)
@@ -78,7 +79,7 @@ public class iTween : MonoBehaviour
 
     private static void Launch(GameObject target, Hashtable args, Kind kind, string valueKey)
     {
-        object value = Find(args, valueKey);
+        object value = args[valueKey];
         if (!(value is Vector3))
         {
             throw new ArgumentException("iTween: \"" + valueKey + "\" must be a Vector3.");
@@ -96,16 +97,16 @@ public class iTween : MonoBehaviour
         tween.kind = kind;
         tween.requested = (Vector3)value;
         tween.to = tween.requested;
-        tween.isLocal = ToBool(Find(args, "islocal"), false);
-        object ease = Find(args, "easetype");
+        tween.isLocal = ToBool(args["islocal"], false);
+        object ease = args["easetype"];
         tween.easeType = ease == null ? "linear" : ease.ToString();
-        object speedValue = Find(args, "speed");
+        object speedValue = args["speed"];
         if (speedValue != null)
         {
             tween.useSpeed = true;
             tween.speed = ToFloat(speedValue, 0f);
         }
-        tween.duration = ToFloat(Find(args, "time"), 1f);
+        tween.duration = ToFloat(args["time"], 1f);
     }
 
     private void Update()
@@ -239,22 +240,6 @@ public class iTween : MonoBehaviour
                 : (float)(1.0 - 0.5 * Math.Pow(2.0, 10.0 - 20.0 * t));
         }
         return t;
-    }
-
-    private static object Find(Hashtable args, string key)
-    {
-        if (args == null)
-        {
-            return null;
-        }
-        foreach (DictionaryEntry entry in args)
-        {
-            if (entry.Key is string name && string.Equals(name, key, StringComparison.OrdinalIgnoreCase))
-            {
-                return entry.Value;
-            }
-        }
-        return null;
     }
 
     private static float ToFloat(object value, float fallback)

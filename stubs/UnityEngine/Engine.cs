@@ -18,11 +18,10 @@ namespace UnityEngine
         internal static readonly List<GameObject> Objects = new List<GameObject>();
         static readonly List<Behaviour> behaviours = new List<Behaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(Object obj, float at)> pendingDestroys = new List<(Object, float)>();
+        static readonly List<Object> pendingDestroys = new List<Object>();
         static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static List<Behaviour> deferred;
-        internal static int buildingScene;
 
         /// <summary>Clears every object, scene, coroutine and setting, as a fresh start of the player.</summary>
         public static void Reset()
@@ -33,7 +32,6 @@ namespace UnityEngine
             pendingDestroys.Clear();
             sceneBuilders.Clear();
             deferred = null;
-            buildingScene = 0;
             SceneManager.Reset();
             Time.Reset();
             Input.Reset();
@@ -103,16 +101,15 @@ namespace UnityEngine
             foreach (Behaviour b in behaviours.ToList())
                 if (b.started && b.isActiveAndEnabled) Invoke(b, "OnGUI", null);
             ResumeCoroutines(true);
-            foreach (var d in pendingDestroys.ToList())
-                if (d.at <= Time.time)
-                {
-                    pendingDestroys.Remove(d);
-                    if (d.obj) DestroyNow(d.obj);
-                }
+            foreach (Object d in pendingDestroys.ToList())
+            {
+                pendingDestroys.Remove(d);
+                if (d) DestroyNow(d);
+            }
             Input.EndFrame();
         }
 
-        internal static void ScheduleDestroy(Object obj, float t) => pendingDestroys.Add((obj, Time.time + t));
+        internal static void ScheduleDestroy(Object obj) => pendingDestroys.Add(obj);
 
         internal static void DestroyNow(Object obj)
         {
@@ -334,26 +331,21 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
     }
 
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; private set; }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = 0;
+            deltaTime = time = 0;
             timeScale = 1;
             frameCount = 0;
         }
@@ -361,8 +353,6 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
         }

@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             for (Type t = behaviour.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly)
                     {
                         object value = f.GetValue(behaviour);
                         if (value == null || value is Object o && !o) f.SetValue(behaviour, Make(f.FieldType, f.Name));

@@ -30,11 +30,9 @@ namespace UnityEngine
 
         public override string ToString() => name;
 
-        public static void Destroy(Object obj) => Destroy(obj, 0);
-
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
-            if (!IsNull(obj)) Engine.ScheduleDestroy(obj, t);
+            if (!IsNull(obj)) Engine.ScheduleDestroy(obj);
         }
 
         /// <summary>Components of the type on active objects, as an array of that element type.</summary>
@@ -42,8 +40,6 @@ namespace UnityEngine
         {
             List<Object> found = Engine.Objects.Where(g => g.activeInHierarchy)
                 .SelectMany(g => g.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).Cast<Object>().ToList();
-            if (type == typeof(GameObject))
-                found = Engine.Objects.Where(g => g.activeInHierarchy).Cast<Object>().ToList();
             Array arr = Array.CreateInstance(type, found.Count);
             for (int i = 0; i < found.Count; i++) arr.SetValue(found[i], i);
             return (Object[])arr;
@@ -61,7 +57,7 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             transform = new RectTransform();
@@ -69,7 +65,6 @@ namespace UnityEngine
             this.components.Add(transform);
             sceneHandle = Engine.SceneForNewObjects();
             Engine.Objects.Add(this);
-            foreach (Type t in components) AddComponent(t);
         }
 
         public GameObject gameObject => this;
@@ -188,28 +183,17 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
             MethodInfo m = Engine.FindMethod(GetType(), methodName);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            var routine = (IEnumerator)m.Invoke(this, null);
             return Engine.StartCoroutine(this, routine, methodName);
         }
 
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
-
-        public void Invoke(string methodName, float time) => Engine.StartCoroutine(this, Delayed(methodName, time), methodName);
-
-        IEnumerator Delayed(string methodName, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Engine.Invoke(this, methodName, null);
-        }
     }
 
     public class Transform : Component, IEnumerable
@@ -296,16 +280,12 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self) => Rotate(eulers.x, eulers.y, eulers.z, relativeTo);
 
-        public void Rotate(float x, float y, float z) => Rotate(x, y, z, Space.Self);
-
         public void Rotate(float x, float y, float z, Space relativeTo)
         {
             Quaternion q = Quaternion.Euler(x, y, z);
             if (relativeTo == Space.Self) localRotation = localRotation * q;
             else rotation = q * rotation;
         }
-
-        public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 
         public void LookAt(Transform target) => LookAt(target.position);
 
