@@ -38,8 +38,7 @@ public class iTween : MonoBehaviour
 
     /// <summary>
     /// Pairs up name, value, name, value... into a Hashtable whose keys compare without case. A
-    /// trailing name without a value is
-    /// ignored.
+    /// trailing name without a value is ignored.
     /// </summary>
     public static Hashtable Hash(params object[] args)
     {
