@@ -15,9 +15,9 @@ public class SceneSwitchTests : EngineTest
     InteractiveFeatures features;
     LoadingScene loading;
 
-    /// <summary>Registers the home scene (SwitchScene and the tagged home objects), a tour scene
-    /// per name (SceneStart with its three mode roots, InteractiveFeatures) and the loading scene,
-    /// then starts at Home.</summary>
+    /// <summary>Registers the home scene (HomeScene, SwitchScene and the tagged home objects), a
+    /// tour scene per name (SceneStart with its three mode roots, InteractiveFeatures) and the
+    /// loading scene, then starts at Home, the only scene loaded.</summary>
     void StartHome(bool realLoading, params string[] tours)
     {
         Engine.RegisterScene("Home", () =>
@@ -25,6 +25,7 @@ public class SceneSwitchTests : EngineTest
             homeUI = Tagged("HomeUI");
             uiRoot = Tagged("UIRoot");
             decorations = new[] { Tagged("HideButton"), Tagged("LogoParent"), Tagged("HomeBG") };
+            Add<HomeScene>();
             home = Add<SwitchScene>();
             Child(home.homeButton).AddComponent<Image>();
             Child(home.homeButton1).AddComponent<Image>();
@@ -70,8 +71,13 @@ public class SceneSwitchTests : EngineTest
     public void J5_OpenLayoutExteriorAndSalesView_Additive()
     {
         StartHome(false);
-        Open("Exterior");
+        Assert.Equal("Home", SwitchScene.currName);
+        Click(home.menuIcon, home.OpenExterior);
+        Frames(1);
+        Assert.True(Loaded("Home") && Loaded("LoadingScene")); // the engine keeps the last loaded scene
+        Assert.Equal("Exterior", SwitchScene.currName);
 
+        Open("Exterior");
         Click(home.homeButton, home.OpenLayout_3BHK_3B_A);
         Frames(1);
         Assert.False(Loaded("Exterior"));
@@ -125,7 +131,8 @@ public class SceneSwitchTests : EngineTest
     [Fact]
     public void J6_LoadingScreenHandsOverToTourAndBackHome()
     {
-        StartHome(true, "Exterior");
+        StartHome(true, "Exterior", "3BHK_3B_A");
+        Assert.Equal(1, SceneManager.sceneCount);
         Click(home.menuIcon, home.OpenExterior);
         Frames(2); // LoadingScene loads and starts, then its load has risen one step
         LoadingScene screen = loading;
@@ -148,6 +155,12 @@ public class SceneSwitchTests : EngineTest
         Assert.Equal(1, SceneManager.sceneCount);
         Assert.Equal("Home", SceneManager.GetActiveScene().name);
         Assert.True(loading == null);
+
+        Click(home.homeButton, home.OpenLayout_3BHK_3B_A);
+        Frames(6);
+        Assert.True(Loaded("Home"));
+        Assert.False(Loaded("LoadingScene"));
+        Assert.Equal("3BHK_3B_A", SceneManager.GetActiveScene().name);
     }
 
     static float Scale(GameObject g) => g.transform.localScale.x;

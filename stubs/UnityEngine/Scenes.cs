@@ -79,9 +79,18 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        public static bool UnloadScene(string name) => Unload(GetSceneByName(name));
+        public static bool UnloadScene(string name) => UnloadScene(GetSceneByName(name));
 
-        public static bool UnloadScene(Scene scene) => Unload(scene);
+        /// <summary>As in the engine, the last loaded scene is never unloaded: an error is logged and it stays.</summary>
+        public static bool UnloadScene(Scene scene)
+        {
+            if (scene.isLoaded && loaded.Count == 1)
+            {
+                Debug.LogError("Unloading the last loaded scene " + scene.name + ", is not supported. Please use SceneManager.LoadScene() to switch to another scene.");
+                return false;
+            }
+            return Unload(scene);
+        }
 
         static bool Unload(Scene scene)
         {
