@@ -67,6 +67,9 @@ public class CRMUI : MonoBehaviour
         {
             Directory.CreateDirectory(Application.persistentDataPath + "/29th Floor/");
         }
+        backToHome.SetActive(true);
+        backToExterior.SetActive(false);
+        backToExterior1.SetActive(true);
     }
 
     string CompleteFilePath;
@@ -124,13 +127,6 @@ public class CRMUI : MonoBehaviour
             backToExterior.SetActive(true);
             backToExterior1.SetActive(true);
             InteractiveFeatures.fromExterior = false;
-        }
-        else
-        {
-            backToHome.SetActive(true);
-            backToExterior.SetActive(false);
-            backToExterior1.SetActive(true);
-
         }
         if (LoadingScene.isLoading == false)
         {
@@ -524,37 +520,37 @@ public class CRMUI : MonoBehaviour
         successText.text = "Success : 6";
         successText.text = "Success : 7";
         // Spaces are removed so the name matches the image files. For example, "Type A 2" →
-        // "TypeA2.jpg". buttonName stays changed afterwards.
-        buttonName = removeSpace(buttonName);
+        // "TypeA2.jpg". buttonName itself stays as the click set it.
+        string fileName = removeSpace(buttonName);
         Debug.LogWarning(buttonName);
         Attachment attachment;
         if (buttonParent == "Floor4")
         {
             successText.text = "4th me aa gya";
             // Each branch waits for the copy to finish before the Attachment opens the file.
-            yield return StartCoroutine(PlaceImageInDataPath(Application.streamingAssetsPath + "/4th_Floor/" + buttonName + ".jpg", buttonName + ".jpg"));
+            yield return StartCoroutine(PlaceImageInDataPath(Application.streamingAssetsPath + "/4th_Floor/" + fileName + ".jpg", fileName + ".jpg"));
             successText.text = "placed at datapath";
             // The copy is written to the root of persistentDataPath, not to the floor folders
             // created in Start.
-            attachment = new Attachment(Application.persistentDataPath + "/" + buttonName + ".jpg");
+            attachment = new Attachment(Application.persistentDataPath + "/" + fileName + ".jpg");
             successText.text = "path bhi mil gya";
         }
         else if (buttonParent == "Floor28")
         {
-            yield return StartCoroutine(PlaceImageInDataPath(Application.streamingAssetsPath + "/28th_Floor/" + buttonName + ".jpg", buttonName + ".jpg"));
-            attachment = new Attachment(Application.persistentDataPath + "/" + buttonName + ".jpg");
+            yield return StartCoroutine(PlaceImageInDataPath(Application.streamingAssetsPath + "/28th_Floor/" + fileName + ".jpg", fileName + ".jpg"));
+            attachment = new Attachment(Application.persistentDataPath + "/" + fileName + ".jpg");
         }
         else if (buttonParent == "Floor29")
         {
-            yield return StartCoroutine(PlaceImageInDataPath(Application.streamingAssetsPath + "/29th_Floor/" + buttonName + ".jpg", buttonName + ".jpg"));
+            yield return StartCoroutine(PlaceImageInDataPath(Application.streamingAssetsPath + "/29th_Floor/" + fileName + ".jpg", fileName + ".jpg"));
             successText.text = "placed at datapath";
-            attachment = new Attachment(Application.persistentDataPath + "/" + buttonName + ".jpg");
+            attachment = new Attachment(Application.persistentDataPath + "/" + fileName + ".jpg");
             successText.text = "path bhi mil gya";
         }
         else
         {
-            yield return StartCoroutine(PlaceImageInDataPath(Application.streamingAssetsPath + "/5th_to_27th_Floor/" + buttonName + ".jpg", buttonName + ".jpg"));
-            attachment = new Attachment(Application.persistentDataPath + "/" + buttonName + ".jpg");
+            yield return StartCoroutine(PlaceImageInDataPath(Application.streamingAssetsPath + "/5th_to_27th_Floor/" + fileName + ".jpg", fileName + ".jpg"));
+            attachment = new Attachment(Application.persistentDataPath + "/" + fileName + ".jpg");
         }
 
 
@@ -586,9 +582,9 @@ public class CRMUI : MonoBehaviour
         Debug.Log("success");
         successText.text = "Success ";
         // The temporary copy is removed only after a successful send.
-        if (File.Exists(Application.persistentDataPath + "/" + buttonName + ".jpg"))
+        if (File.Exists(Application.persistentDataPath + "/" + fileName + ".jpg"))
         {
-            File.Delete(Application.persistentDataPath + "/" + buttonName + ".jpg");
+            File.Delete(Application.persistentDataPath + "/" + fileName + ".jpg");
         }
         sendingText.gameObject.SetActive(false);
         sentText.gameObject.SetActive(true);

@@ -183,6 +183,15 @@ public class SalesViewTests : EngineTest
         Assert.True(Layout(5).gameObject.activeInHierarchy && crm.statusPanel.activeSelf);
         Assert.Equal("5th FLOOR", Layout(5).GetChild(1).GetComponent<Text>().text);
         Until(() => crm.statusText.text == "Available");
+
+        // To the exterior and back from it: the way back to the exterior stays shown.
+        Engine.RegisterScene("Exterior", () => tour = Add<InteractiveFeatures>());
+        Click(crm.backToExterior1, () => crm.LoadScene("Exterior"));
+        Frames(8);
+        Click(tour.crmButton, tour.OpenCRMFromExterior);
+        Frames(12);
+        Assert.True(crm.backToExterior.activeSelf);
+        Assert.False(crm.backToHome.activeSelf);
     }
 
     [Fact]
@@ -222,6 +231,17 @@ public class SalesViewTests : EngineTest
         Assert.True(crm.sentText.gameObject.activeSelf);
         Seconds(0.2f);
         Assert.False(crm.sentText.gameObject.activeSelf);
+
+        // A second send of the same layout still finds it, as does a return from its interior.
+        smtp.Raw = null;
+        Click(crm.statusPanel, crm.OnSendEmailCLick);
+        Until(() => smtp.Raw != null);
+        Assert.Contains("501 5th FLOOR=0A2 Bedroom", smtp.Raw);
+        Click(Layout(5).GetChild(4).gameObject, crm.b1);
+        Frames(8);
+        Click(tour.crmButton, tour.OpenCRM);
+        Frames(8);
+        Assert.True(Layout(5).gameObject.activeInHierarchy);
     }
 
     [Fact]
@@ -252,8 +272,9 @@ public class SalesViewTests : EngineTest
     }
 
     /// <summary>An SMTP server on 127.0.0.1 offering STARTTLS with a self-signed certificate for
-    /// localhost that the current user's root store trusts while it runs; CRMUI is pointed at it.</summary>
-    sealed class MailServer : MessageStore, IDisposable
+    /// localhost that the current user's root store trusts while it runs; CRMUI is pointed at it.
+    /// Its message store is a separate object, since the server disposes the store after each mail.</summary>
+    sealed class MailServer : IDisposable
     {
         readonly X509Certificate2 trusted;
         readonly CancellationTokenSource stop = new CancellationTokenSource();
@@ -281,16 +302,21 @@ public class SalesViewTests : EngineTest
             ISmtpServerOptions options = new SmtpServerOptionsBuilder().ServerName("localhost")
                 .Endpoint(e => e.Endpoint(new IPEndPoint(IPAddress.Loopback, CRMUI.smtpPort)).Certificate(certificate)).Build();
             var services = new ServiceProvider();
-            services.Add(this);
+            services.Add(new Store { Server = this });
             _ = new SmtpServer.SmtpServer(options, services).StartAsync(stop.Token);
         }
 
-        public override Task<SmtpResponse> SaveAsync(ISessionContext context, IMessageTransaction transaction, ReadOnlySequence<byte> buffer, CancellationToken token)
+        sealed class Store : MessageStore
         {
-            Secure = context.Pipe.IsSecure;
-            To = transaction.To[0].User + "@" + transaction.To[0].Host;
-            Raw = Encoding.UTF8.GetString(buffer.ToArray());
-            return Task.FromResult(SmtpResponse.Ok);
+            public MailServer Server;
+
+            public override Task<SmtpResponse> SaveAsync(ISessionContext context, IMessageTransaction transaction, ReadOnlySequence<byte> buffer, CancellationToken token)
+            {
+                Server.Secure = context.Pipe.IsSecure;
+                Server.To = transaction.To[0].User + "@" + transaction.To[0].Host;
+                Server.Raw = Encoding.UTF8.GetString(buffer.ToArray());
+                return Task.FromResult(SmtpResponse.Ok);
+            }
         }
 
         public void Dispose()
