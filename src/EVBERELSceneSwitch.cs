@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Loads other scenes by way of "LoadingScene" and records the target name in a static field so it
-/// outlives the load.
+/// Loads other scenes by way of "LoadingSceneHome" and records the target name in a static field so
+/// it outlives the load.
 /// </summary>
 public class EVBERELSceneSwitch : MonoBehaviour
 {
@@ -25,7 +25,7 @@ public class EVBERELSceneSwitch : MonoBehaviour
         Resources.UnloadUnusedAssets();
         root.SetActive(false);
         currentSceneName = SceneName;
-        SceneManager.LoadScene("LoadingScene");
+        SceneManager.LoadScene("LoadingSceneHome");
     }
 
     public void GoToVR()

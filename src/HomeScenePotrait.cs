@@ -630,18 +630,18 @@ public class HomeScenePotrait : MonoBehaviour
             {
                 // This runs every frame while no full-size view is open. Besides forcing portrait,
                 // it resets the FingersDrag on the last opened floor-plan image of the flagged
-                // tower. The stored indices must point at an existing image for as long as a tower
-                // flag is set.
+                // tower, while the floor and BHK indices point at an image (GoBackDelay3/4 set them
+                // to -1 when their lists close).
                 Screen.orientation = ScreenOrientation.Portrait;
                 if (signatureActive)
                 {
                     signatureAssets.numberOfImages[currentImageIndex].transform.GetChild(0).gameObject.GetComponent<FingersDrag>().ResetFromOutside();
                 }
-                else if (monogramActive)
+                else if (monogramActive && currentBHKPanelIndex >= 0 && currentBHKImagePanelIndex >= 0)
                 {
                     monoGramAssets[currentBHKPanelIndex].bhkNum[currentBHKImagePanelIndex].numberOfImages[currentImageIndex].transform.GetChild(0).gameObject.GetComponent<FingersDrag>().ResetFromOutside();
                 }
-                else if (autographActive)
+                else if (autographActive && currentBHKPanelIndex >= 0 && currentBHKImagePanelIndex >= 0)
                 {
                     autoGraphAssets[currentBHKPanelIndex].bhkNum[currentBHKImagePanelIndex].numberOfImages[currentImageIndex].transform.GetChild(0).gameObject.GetComponent<FingersDrag>().ResetFromOutside();
                 }

@@ -342,7 +342,11 @@ public class PortraitTests : EngineTest
         plan.transform.GetChild(0).localScale = Vector3.one * 2;
 
         // Back one level at a time: the top panel leaves to +800, the one beneath returns to 0.
+        // No error is logged on the way, though the closed lists' indices are -1.
         GameObject[] shown = levels.Append(plan).ToArray();
+        System.IO.TextWriter stderr = Console.Error;
+        var log = new System.IO.StringWriter();
+        Console.SetError(log);
         for (int i = 5; i > 0; i--)
         {
             Press(p.GoBack);
@@ -352,6 +356,8 @@ public class PortraitTests : EngineTest
             Assert.True(shown[i - 1].activeSelf);
             Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
         }
+        Console.SetError(stderr);
+        Assert.Equal("", log.ToString());
         Assert.Equal(Vector3.one, plan.transform.GetChild(0).localScale);   // the zoomed image was reset
         Assert.True(p.menuButton.activeSelf);
         Press(p.GoBack);    // check: at the top GoBack does nothing
@@ -420,8 +426,7 @@ public class PortraitTests : EngineTest
     {
         EVBERELSceneSwitch s = null;
         LoadingSceneHome l = null;
-        Engine.RegisterScene("LoadingScene", () => (l = Add<LoadingSceneHome>()).progressSlider.AddComponent<Slider>());
-        Engine.RegisterScene("Tower", () => new GameObject("tower"));
+        Engine.RegisterScene("LoadingSceneHome", () => (l = Add<LoadingSceneHome>()).progressSlider.AddComponent<Slider>());
         StartHome(() =>
         {
             Tagged("UIRoot");
@@ -429,11 +434,11 @@ public class PortraitTests : EngineTest
             s.root = p.root;
         });
         GameObject ui = GameObject.FindGameObjectWithTag("UIRoot");
-        Click(s.gameObject, () => s.GoToScene("Tower"));
+        Click(s.gameObject, () => s.GoToScene("PortraitHome"));
         Assert.False(ui.activeSelf || p.root.activeSelf);
         Assert.Equal(Vector3.zero, ui.transform.localScale);
         Frames(2);
-        Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+        Assert.Equal("LoadingSceneHome", SceneManager.GetActiveScene().name);
         Assert.Equal("30%", l.text.text);
         Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
         Assert.False(LoadingSceneHome.isGoingHome);
@@ -441,7 +446,10 @@ public class PortraitTests : EngineTest
         Assert.Equal("100%", l.text.text);
         Assert.Equal(1f, l.progressSlider.GetComponent<Slider>().value);
         Assert.True(LoadingSceneHome.isGoingHome);
-        Assert.Single(Enumerable.Range(0, SceneManager.sceneCount), i => SceneManager.GetSceneAt(i).name == "Tower");
+        Seconds(1.1f);  // the home comes back and the loading scene goes
+        Assert.Equal(1, SceneManager.sceneCount);
+        Assert.Equal("PortraitHome", SceneManager.GetSceneAt(0).name);
+        Assert.Equal(Vector3.one, p.root.transform.localScale);
 
         Add<EVBERELSceneSwitch>().GoToVR();
         Frames(1);
