@@ -67,7 +67,7 @@ public class MiscTests : EngineTest
             new GameObject("EventSystem").AddComponent<EventSystem>();
             var th = Add<TabHighlighter>();
             th.normalColor = Color.white;
-            th.highlightedColor = Color.yellow;
+            th.highlightedColor = Color.red;
             var bar = Child(th.gameObject, "Bar");
             labels = new[] { "Home", "Interactive3D", "Gallery", "Floor Plan", "AboutUs", "ContactUs" }
                 .Select(n => { var t = Child(bar, n).AddComponent<Text>(); t.color = Color.black; return t; }).ToArray();
@@ -81,12 +81,12 @@ public class MiscTests : EngineTest
 
         Click(labels[2].gameObject, () => { });
         Frames(1);
-        Assert.Equal(new[] { 2 }, Enumerable.Range(0, 6).Where(i => labels[i].color == Color.yellow));
+        Assert.Equal(new[] { 2 }, Enumerable.Range(0, 6).Where(i => labels[i].color == Color.red));
         Assert.All(labels.Where((l, i) => i != 2), l => Assert.Equal(Color.white, l.color));
         Assert.Null(EventSystem.current.currentSelectedGameObject);
 
         Reload("Home");
-        Assert.Equal(Color.yellow, labels[2].color);
+        Assert.Equal(Color.red, labels[2].color);
         Assert.Equal(Color.white, labels[0].color);
     }
 
