@@ -87,6 +87,7 @@ public class AutoWalk : MonoBehaviour
         {
             isAutoTourCanvasOpen = true;
             autoWalkCanvas.SetActive(true);
+            StartCoroutine(SetTimer());
 
             miniMapImageAndroid.SetActive(false);
             miniMapImageStandAlone.SetActive(false);

@@ -312,7 +312,7 @@ public class FloorPlanningScript : MonoBehaviour {
 
     /// <summary>
     /// Besides going back to the three-bedroom page, this resets both type A and type B to their
-    /// level 1 plans so the next opening starts on level 1.
+    /// level 1 plans and buttons so the next opening starts on level 1.
     /// </summary>
     public void On3BedCloseClick()
     {
@@ -330,10 +330,8 @@ public class FloorPlanningScript : MonoBehaviour {
         studioFloorPlan.SetActive(false);
         oneBedFloorPlan.SetActive(false);
         twoBedFloorPlan.SetActive(false);
-        threeTypeAL1.SetActive(true);
-        threeTypeAL2.SetActive(false);
-        threeTypeBL1.SetActive(true);
-        threeTypeBL2.SetActive(false);
+        On3BHKTypeALevel1Click();
+        On3BHKTypeBLevel1Click();
     }
 
     /// <summary>

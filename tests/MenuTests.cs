@@ -215,6 +215,8 @@ public class MenuTests : EngineTest
         Assert.Equal(new[] { 2 }, On(plans));
         Assert.True(f.threeTypeAL1.activeSelf && f.threeTypeBL1.activeSelf);
         Assert.False(f.threeTypeAL2.activeSelf || f.threeTypeBL2.activeSelf);
+        Assert.True(f.typeALevel1FilledButton.activeSelf && f.typeALevel2Button.activeSelf && f.typeBLevel1ButtonFilled.activeSelf && f.typeBLevel2Button.activeSelf);
+        Assert.False(f.typeALevel2FilledButton.activeSelf || f.typeALevel1Button.activeSelf || f.typeBLevel2ButtonFilled.activeSelf || f.typeBLevel1Button.activeSelf);
 
         Tap(f.OnStudioTypeAClick);
         Tap(f.On1BedCloseClick);

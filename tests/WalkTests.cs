@@ -486,7 +486,10 @@ public class WalkTests : EngineTest
     {
         AutoWalk a = BuildAutoWalk();
         Frames(1);
-        a.ClickHoverInstruction();
+        // No click: the intro closes by itself 15 s after the first enable and the tour starts.
+        Seconds(15.1f);
+        Assert.False(a.autoWalkCanvas.activeSelf);
+        Assert.True(a.miniMapButtonAndroid.activeSelf && buttons.activeSelf);
         Seconds(1.5f);
         a.ScaleMinimap();
         Assert.True(a.mapOnAndroid.activeSelf);
