@@ -448,7 +448,7 @@ public class PortraitTests : EngineTest
         Assert.True(LoadingSceneHome.isGoingHome);
         Seconds(1.1f);  // the home comes back and the loading scene goes
         Assert.Equal(1, SceneManager.sceneCount);
-        Assert.Equal("PortraitHome", SceneManager.GetSceneAt(0).name);
+        Assert.True(SceneManager.GetSceneByName("PortraitHome").isLoaded);
         Assert.Equal(Vector3.one, p.root.transform.localScale);
 
         Add<EVBERELSceneSwitch>().GoToVR();

@@ -89,7 +89,6 @@ namespace UnityEngine
 
     public struct Resolution
     {
-        public int width, height, refreshRate;
     }
 
     public static class Screen
@@ -117,7 +116,7 @@ namespace UnityEngine
             set => requested = value;
         }
 
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static Resolution currentResolution => new Resolution();
     }
 
     public static class SystemInfo

@@ -53,8 +53,6 @@ namespace UnityEngine.SceneManagement
             return true;
         }
 
-        public static Scene GetSceneAt(int index) => loaded[index];
-
         public static Scene GetSceneByName(string name) => loaded.FirstOrDefault(s => s.name == name);
 
         internal static Scene SceneOfHandle(int handle) => loaded.FirstOrDefault(s => s.handle == handle);
