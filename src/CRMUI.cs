@@ -16,6 +16,8 @@ public class CRMUI : MonoBehaviour
     public static string apartmentInfoApi = "https://status.example/crm/api.php?method=getApartmentStatus";
     public static string smtpHost = "smtp.gmail.com";
     public static int smtpPort = 587;
+    // The mail account's password is not built into the app; the deployment sets it.
+    public static string smtpPassword;
 
     public GameObject floorPanel;
     public GameObject selectButton, cancelButton, scrollContent;
@@ -510,7 +512,16 @@ public class CRMUI : MonoBehaviour
 
         mail.From = new MailAddress("info@developer.example");
         successText.text = "Success : 2";
-        mail.To.Add(emailID.text);
+        // An empty or malformed address hides "sending" and ends the send.
+        try
+        {
+            mail.To.Add(emailID.text);
+        }
+        catch (Exception e) when (e is ArgumentException || e is FormatException)
+        {
+            sendingText.gameObject.SetActive(false);
+            yield break;
+        }
         successText.text = "Success : 3";
         mail.Subject = "Symphony Floor Plan Details";
         successText.text = "Success : 4";
@@ -563,7 +574,7 @@ public class CRMUI : MonoBehaviour
         successText.text = "Success : 10";
         smtpServer.Port = smtpPort;
         successText.text = "Success : 11";
-        smtpServer.Credentials = new NetworkCredential("info@developer.example", "YOUR_SMTP_PASSWORD") as ICredentialsByHost;
+        smtpServer.Credentials = new NetworkCredential("info@developer.example", smtpPassword) as ICredentialsByHost;
         successText.text = "Success : 12";
         smtpServer.EnableSsl = true;
         successText.text = "Success : 13";
@@ -576,9 +587,24 @@ public class CRMUI : MonoBehaviour
     System.Net.Security.SslPolicyErrors sslPolicyErrors)
         { return sslPolicyErrors == SslPolicyErrors.None; };
         successText.text = "Success : 15";
-        // Send is synchronous, so the frame blocks until the server answers. An exception here
-        // ends the coroutine, which leaves "sending" shown and the temporary image on disk.
-        smtpServer.Send(mail);
+        // Send is synchronous, so the frame blocks until the server answers. A refused or failed
+        // send hides "sending" and ends the coroutine, leaving the temporary image for the next
+        // send to overwrite. The mail and its attachment are disposed either way, which closes
+        // the image file before it is deleted or written again.
+        try
+        {
+            smtpServer.Send(mail);
+        }
+        catch (SmtpException)
+        {
+            sendingText.gameObject.SetActive(false);
+            yield break;
+        }
+        finally
+        {
+            mail.Dispose();
+            smtpServer.Dispose();
+        }
         Debug.Log("success");
         successText.text = "Success ";
         // The temporary copy is removed only after a successful send.

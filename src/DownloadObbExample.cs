@@ -52,14 +52,15 @@ public class DownloadObbExample : MonoBehaviour
             if (mainPath != null)
             {
                 // OnGUI keeps setting downloadStarted, so this flag stops the scene load from
-                // being requested twice.
+                // being requested twice, and the fetch below from being asked for every frame.
                 if (!loadAssetsFromOBBTriggered)
                 {
                     TriggerLoadAssetsFromOBB();
                 }
             }
-            else if (mainPath == null)
+            else if (mainPath == null && !loadAssetsFromOBBTriggered)
             {
+                loadAssetsFromOBBTriggered = true;
                 GooglePlayDownloader.FetchOBB();
                 StartCoroutine(LoadOBB());
             }

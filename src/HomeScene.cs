@@ -216,10 +216,15 @@ public class HomeScene : MonoBehaviour
         // Set every frame. It keeps the screen awake for as long as this object is updating.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
+        // Mode selection is hidden here only once the choice is made, so the screen that Start shows
+        // stays up until then.
         if(SwitchScene.currName == "Home")
         {
             HomeInstructionPage.SetActive(false);
-            ModeSelection.SetActive(false);
+            if (ModeSelectionEnabled)
+            {
+                ModeSelection.SetActive(false);
+            }
         }
 
         // More than one scene being loaded means another scene was loaded additively on top of

@@ -540,7 +540,8 @@ public class SwitchScene : MonoBehaviour
     /// </summary>
     public void OpenVRSceneSelection()
     {       
-        // Mode selection is switched off on HomeScene before the instruction page opens.
+        // Mode selection is marked as not made before the instruction page opens, so HomeScene
+        // shows it again at its next start.
         HomeScene.ModeSelectionEnabled = false;
         iTween.ScaleTo(vrInstructionPage, iTween.Hash("Scale", new Vector3(1, 1, 1), "speed", 7, "easeType", "linear"));
         menuButton.SetActive(false);

@@ -71,13 +71,17 @@ public class TabHighlighter : MonoBehaviour
     {
         string current = null;
 
-        // Clearing the selection after handling it makes each click highlight once rather than
-        // every frame, and lets the same button be clicked again.
+        // Clearing a tab's selection after handling it makes each click highlight once rather than
+        // every frame, and lets the same tab be clicked again. Other selections, such as an input
+        // field, keep their focus.
         if (EventSystem.current.currentSelectedGameObject != null)
         {
             current = EventSystem.current.currentSelectedGameObject.name;
             Highlight(current);
-            EventSystem.current.SetSelectedGameObject(null);
+            if (System.Array.IndexOf(allTabs, current) >= 0)
+            {
+                EventSystem.current.SetSelectedGameObject(null);
+            }
 
         }
     }

@@ -50,10 +50,10 @@ public class TwoDLayoutGallery : MonoBehaviour
     {
         // The page count is the child count of the scroll content, two levels below the
         // ScrollRect; for 5 images the last page index is 4. A single-image gallery matches this
-        // first branch, so it shows only the previous arrow.
+        // first branch, and being also on page 0 it shows neither arrow.
         if (ScrollParent.GetComponentInChildren<ScrollRect>().transform.GetChild(0).transform.GetChild(0).transform.childCount - 1 == ScrollParent.GetComponentInChildren<HorizontalScrollSnap>().CurrentPage)
         {
-            preButton.SetActive(true);
+            preButton.SetActive(ScrollParent.GetComponentInChildren<HorizontalScrollSnap>().CurrentPage > 0);
             nextButton.SetActive(false);
         }
         else if (ScrollParent.GetComponentInChildren<HorizontalScrollSnap>().CurrentPage == 0)

@@ -113,6 +113,7 @@ public class HomeTests : EngineTest
 
         Launch(true);
         Assert.True(SwitchPlatform.standAlone);
+        Assert.True(h.ModeSelection.activeSelf); // shown until the choice is made
         Click(h.ModeSelection, h.OnKeyboardMouseSelected);
         Assert.True(HomeScene.isKeyBoardMouse);
         Assert.False(HomeScene.isTouch);

@@ -77,6 +77,7 @@ public class MiscTests : EngineTest
         Click(new GameObject("Close"), () => { });
         Frames(1);
         Assert.All(labels, l => Assert.Equal(Color.black, l.color)); // not a tab: nothing changes
+        Assert.Equal("Close", EventSystem.current.currentSelectedGameObject.name); // and it keeps its focus
         Assert.Null(TabHighlighter.saveCurrent);
 
         Click(labels[2].gameObject, () => { });
@@ -303,7 +304,7 @@ public class MiscTests : EngineTest
         string folder = Path.Combine(Application.persistentDataPath, "Android", "obb", Application.productName);
         Directory.CreateDirectory(folder);
         Seconds(2);
-        Assert.True(GooglePlayDownloader.FetchCount > 0); // missing main file: fetched, waiting for it
+        Assert.Equal(1, GooglePlayDownloader.FetchCount); // missing main file: fetched once, waiting for it
         Assert.Equal("Obb", SceneManager.GetActiveScene().name);
         File.WriteAllText(Path.Combine(folder, "main.1.com.example.obb"), "");
         Seconds(1);

@@ -237,6 +237,19 @@ public class SalesViewTests : EngineTest
         Click(crm.statusPanel, crm.OnSendEmailCLick);
         Until(() => smtp.Raw != null);
         Assert.Contains("501 5th FLOOR=0A2 Bedroom", smtp.Raw);
+
+        // A failed send (no server at the port) and an empty or malformed address end with
+        // neither "sending" nor "sent" shown, and nothing is delivered.
+        smtp.Raw = null;
+        CRMUI.smtpPort = FreePort();
+        foreach (string address in new[] { "buyer@example.com", "", "buyer" })
+        {
+            crm.emailID.text = address;
+            Click(crm.statusPanel, crm.OnSendEmailCLick);
+            Seconds(2);
+            Assert.False(crm.sendingText.gameObject.activeSelf || crm.sentText.gameObject.activeSelf);
+        }
+        Assert.Null(smtp.Raw);
         Click(Layout(5).GetChild(4).gameObject, crm.b1);
         Frames(8);
         Click(tour.crmButton, tour.OpenCRM);
