@@ -94,15 +94,15 @@ public class ExteriorOrbitSetting : MonoBehaviour
     /// </summary>
     public void ApplyDefaultSetting()
     {
-        locationButton.SetActive(true);
-        TwoDMap.SetActive(false);
-        BackButton.SetActive(false); 
+        CloseMap();
         podium = false;
         exteriorSlider.SetActive(true);
         // The fader is made fully opaque before it is shown, so the first visible frame covers the
         // scene.
         fader.SetTransparency(1);
         fader.gameObject.SetActive(true);
+        StopAllCoroutines();
+        FadeValue = 1f;
         StartCoroutine(FadeIn(fader));
         defaultSetting.GetComponent<Orbit_Box_CamSettings>().Apply();
     }
