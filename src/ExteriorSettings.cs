@@ -111,6 +111,7 @@ public class ExteriorSettings : MonoBehaviour
         if (PlayerPrefs.HasKey("ExteriorWalkSpeedKey"))
         {
             walkSpeedSlider.value = PlayerPrefs.GetFloat("ExteriorWalkSpeedKey");
+            walkLeftJoystick.GetComponent<TXJoystick>().axisY.speed = PlayerPrefs.GetFloat("ExteriorWalkSpeedKey")*1.5f;
         }
         else
         {
@@ -120,6 +121,10 @@ public class ExteriorSettings : MonoBehaviour
         if (PlayerPrefs.HasKey("ExteriorSensitivityKey"))
         {
             sensitivitySlider.value = PlayerPrefs.GetFloat("ExteriorSensitivityKey");
+            orbitCam.GetComponent<Orbit_Box>().itsRotation.itsHorizontal.itsControlTouch.itsSensitivity = sensitivitySlider.value * rotHValueExt;
+            orbitCam.GetComponent<Orbit_Box>().itsRotation.itsVertical.itsControlTouch.itsSensitivity = sensitivitySlider.value * rotYValueExt;
+            orbitCam.GetComponent<Orbit_Box>().itsPanning.itsLeftRight.itsControlTouch.itsSensitivity = sensitivitySlider.value * panLRValueExt;
+            orbitCam.GetComponent<Orbit_Box>().itsPanning.itsForwardBackward.itsControlTouch.itsSensitivity = sensitivitySlider.value * panFBValueExt;
         }
         else
         {
@@ -252,7 +257,7 @@ public class ExteriorSettings : MonoBehaviour
             StartCoroutine(FadeOut(FaderImg));
             StartCoroutine(FadeOut(FaderImg2));
             FaderImg.raycastTarget = true;
-            FaderImg.raycastTarget = true;
+            FaderImg2.raycastTarget = true;
             StartCoroutine(AddDelay2());
             isSettingsOn = true;
             state = 1;
@@ -268,7 +273,7 @@ public class ExteriorSettings : MonoBehaviour
             StartCoroutine(FadeIn(FaderImg));
             StartCoroutine(FadeIn(FaderImg2));
             FaderImg.raycastTarget = false;
-            FaderImg.raycastTarget = false;
+            FaderImg2.raycastTarget = false;
             // AddDelay is started twice, so the panel and flags are reset twice, both after about
             // 0.5 s.
             StartCoroutine(AddDelay());

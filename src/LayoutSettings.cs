@@ -89,6 +89,15 @@ public class LayoutSettings : MonoBehaviour
             PlayerPrefs.SetFloat("LayoutWalkSpeedKey", defaultWalkSpeedValue);
         }
 
+        // Load Sensitivity Value
+        if (PlayerPrefs.HasKey("LayoutSensitivityKey"))
+        {
+            orbitCam.GetComponent<Orbit_Box>().itsRotation.itsHorizontal.itsControlTouch.itsSensitivity = PlayerPrefs.GetFloat("LayoutSensitivityKey") * rotHValue;
+            orbitCam.GetComponent<Orbit_Box>().itsRotation.itsVertical.itsControlTouch.itsSensitivity = PlayerPrefs.GetFloat("LayoutSensitivityKey") * rotYValue;
+            orbitCam.GetComponent<Orbit_Box>().itsPanning.itsLeftRight.itsControlTouch.itsSensitivity = PlayerPrefs.GetFloat("LayoutSensitivityKey") * panLRValue;
+            orbitCam.GetComponent<Orbit_Box>().itsPanning.itsForwardBackward.itsControlTouch.itsSensitivity = PlayerPrefs.GetFloat("LayoutSensitivityKey") * panFBValue;
+        }
+
         SettingsPanel.SetActive(false);
     }
     private void Update()
@@ -211,7 +220,7 @@ public class LayoutSettings : MonoBehaviour
     #region Coroutine
     /// <summary>
     /// Holds the text 1 s, shrinks it over 0.2 s and waits 0.5 s. It then parks the text at rest
-    /// with zero scale and calls OpenCloseSettings, which closes the panel if it is open.
+    /// with zero scale and calls OpenCloseSettings to close the panel, if it is open and not closing.
     /// </summary>
     IEnumerator FlySaveTransform()
     {
@@ -224,7 +233,7 @@ public class LayoutSettings : MonoBehaviour
         flyTextSave.transform.localPosition = flySavePosition;
         flyTextSave.transform.localScale = new Vector3(0f, 0f, 0f);
 
-        OpenCloseSettings();
+        if (isSettingsOn && !isCouroutineRunning) OpenCloseSettings();
     }
     IEnumerator FlyDefaultTransform()
     {
@@ -237,7 +246,7 @@ public class LayoutSettings : MonoBehaviour
         flyTextDefault.transform.localPosition = flyDefaultPosition;
         flyTextDefault.transform.localScale = new Vector3(0f, 0f, 0f);
 
-        OpenCloseSettings();
+        if (isSettingsOn && !isCouroutineRunning) OpenCloseSettings();
     }
     /// <summary>
     /// Opening needs no close in progress. Closing is allowed whenever the panel is open.

@@ -68,7 +68,7 @@ public class SettingsTests : EngineTest
         Assert.Equal(3f, joy.axisY.speed);
         Sensitivities(1.5f, 1.2f, 0.3f, 0.6f);
         Assert.True(hotspot.enabled && touch.enabled && s.leftJoystick.activeSelf && s.rightJoystick.activeSelf);
-        Assert.False(s.SettingsParent.activeSelf);
+        Assert.False(s.SettingsParent.activeSelf || s.FaderImg2.raycastTarget);
         Seconds(0.2f);
         Press(s.OpenCloseSettings); // still closing: no reopen
         Assert.True(hotspot.enabled && touch.enabled);
@@ -77,6 +77,7 @@ public class SettingsTests : EngineTest
         Assert.True(s.FaderImg.color.a <= 0);
 
         Press(s.OpenCloseSettings);
+        Assert.True(s.FaderImg2.raycastTarget);
         Press(s.LoadDefaultSettings);
         Frames(1);
         Assert.Equal(0.5f, s.audioVolume.volume);
@@ -89,6 +90,8 @@ public class SettingsTests : EngineTest
         Engine.Reset();
         s = StartExterior();
         Assert.Equal(new[] { 0.8f, 2f, 3f }, new[] { s.volumeSlider.value, s.walkSpeedSlider.value, s.sensitivitySlider.value });
+        Assert.Equal(3f, s.walkLeftJoystick.GetComponent<TXJoystick>().axisY.speed); // and applies them
+        Sensitivities(1.5f, 1.2f, 0.3f, 0.6f);
     }
 
     LayoutSettings StartLayout()
@@ -147,10 +150,20 @@ public class SettingsTests : EngineTest
         Assert.True(s.leftJoystick.activeSelf && s.rightJoystick.activeSelf);
         Assert.False(s.SettingsPanel.activeSelf);
 
-        // A new start puts the saved walk speed (the default, stored) on the joystick and controller.
+        // Closed by hand before the fly text is done, the panel stays closed.
+        Press(s.OpenCloseSettings);
+        s.sensitivitySlider.value = 2;
+        Press(s.SaveSettings);
+        Press(s.OpenCloseSettings);
+        Seconds(2f);
+        Assert.False(s.SettingsPanel.activeSelf || LayoutSettings.isSettingsOn);
+
+        // A new start puts the saved walk speed (the default, stored) on the joystick and controller,
+        // and the saved sensitivity on the orbit camera.
         Engine.Reset();
         s = StartLayout();
         Assert.Equal(1.5f, s.walkLeftJoystick.GetComponent<TXJoystick>().axisY.speed);
         Assert.Equal(1.5f, s.fpc.m_WalkSpeed);
+        Sensitivities(1f, 0.8f, 0.2f, 0.4f);
     }
 }
