@@ -630,18 +630,18 @@ public class HomeScenePotrait : MonoBehaviour
             {
                 // This runs every frame while no full-size view is open. Besides forcing portrait,
                 // it resets the FingersDrag on the last opened floor-plan image of the flagged
-                // tower, while the floor and BHK indices point at an image (GoBackDelay3/4 set them
-                // to -1 when their lists close).
+                // tower, while the floor, BHK and image indices point at an image (GoBackDelay2/3/4
+                // set them to -1 when their lists close).
                 Screen.orientation = ScreenOrientation.Portrait;
-                if (signatureActive)
+                if (signatureActive && currentImageIndex >= 0)
                 {
                     signatureAssets.numberOfImages[currentImageIndex].transform.GetChild(0).gameObject.GetComponent<FingersDrag>().ResetFromOutside();
                 }
-                else if (monogramActive && currentBHKPanelIndex >= 0 && currentBHKImagePanelIndex >= 0)
+                else if (monogramActive && currentBHKPanelIndex >= 0 && currentBHKImagePanelIndex >= 0 && currentImageIndex >= 0)
                 {
                     monoGramAssets[currentBHKPanelIndex].bhkNum[currentBHKImagePanelIndex].numberOfImages[currentImageIndex].transform.GetChild(0).gameObject.GetComponent<FingersDrag>().ResetFromOutside();
                 }
-                else if (autographActive && currentBHKPanelIndex >= 0 && currentBHKImagePanelIndex >= 0)
+                else if (autographActive && currentBHKPanelIndex >= 0 && currentBHKImagePanelIndex >= 0 && currentImageIndex >= 0)
                 {
                     autoGraphAssets[currentBHKPanelIndex].bhkNum[currentBHKImagePanelIndex].numberOfImages[currentImageIndex].transform.GetChild(0).gameObject.GetComponent<FingersDrag>().ResetFromOutside();
                 }
@@ -1200,6 +1200,8 @@ public class HomeScenePotrait : MonoBehaviour
         currentFloorNumberPanel.SetActive(false);
         currentFloorNumberPanel = null;
         levelTwoBack = false;
+        // -1 means no signature image is selected, so its index is not used in another list.
+        currentImageIndex = -1;
     }
 
     IEnumerator GoBackDelay3()
@@ -1220,8 +1222,10 @@ public class HomeScenePotrait : MonoBehaviour
         currentBHKImagePanel = null;
         levelFourBack = false;
         // -1 means no BHK panel is selected. A BHK button must set it again before any image
-        // button is used.
+        // button is used. The image index is cleared too, as the next BHK panel may hold fewer
+        // images.
         currentBHKImagePanelIndex = -1;
+        currentImageIndex = -1;
     }
 
     IEnumerator GoBackDelay5()

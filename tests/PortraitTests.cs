@@ -334,6 +334,15 @@ public class PortraitTests : EngineTest
         Assert.True(Go(plan.transform, 0, 0).activeSelf && !Go(plan.transform, 1).activeSelf);
         Press(p.GoBack);
         Assert.False(plan.activeSelf);
+        System.IO.TextWriter stderr = Console.Error;
+        var log = new System.IO.StringWriter();
+        Console.SetError(log);
+        // A second BHK type with one image opens after image 1 of the first was seen.
+        a.bhkNum = a.bhkNum.Append(new AutographBHKDetails { bhknum = Panel("bhk2"), numberOfImages = new[] { Plan() } }).ToArray();
+        Press(p.GoBack);
+        Press(() => p.ClickAutographBHKButton(1));
+        Press(p.GoBack);
+        Press(() => p.ClickAutographBHKButton(0));
 
         a.interactableFloor = false;
         Press(() => p.ClickAutographImageButton(0));
@@ -344,9 +353,6 @@ public class PortraitTests : EngineTest
         // Back one level at a time: the top panel leaves to +800, the one beneath returns to 0.
         // No error is logged on the way, though the closed lists' indices are -1.
         GameObject[] shown = levels.Append(plan).ToArray();
-        System.IO.TextWriter stderr = Console.Error;
-        var log = new System.IO.StringWriter();
-        Console.SetError(log);
         for (int i = 5; i > 0; i--)
         {
             Press(p.GoBack);
@@ -356,8 +362,6 @@ public class PortraitTests : EngineTest
             Assert.True(shown[i - 1].activeSelf);
             Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
         }
-        Console.SetError(stderr);
-        Assert.Equal("", log.ToString());
         Assert.Equal(Vector3.one, plan.transform.GetChild(0).localScale);   // the zoomed image was reset
         Assert.True(p.menuButton.activeSelf);
         Press(p.GoBack);    // check: at the top GoBack does nothing
@@ -367,8 +371,9 @@ public class PortraitTests : EngineTest
         // Signature: its images hang off its floor panel and close with their own back button.
         Press(p.GoToSignatureSection);
         Press(p.ClickFloorPlanIcon);
-        Press(() => p.ClickSignatureImageButton(0));
-        GameObject sig = p.signatureAssets.numberOfImages[0];
+        p.signatureAssets.numberOfImages = p.signatureAssets.numberOfImages.Append(Plan()).ToArray();
+        Press(() => p.ClickSignatureImageButton(1));
+        GameObject sig = p.signatureAssets.numberOfImages[1];
         Assert.Equal(new[] { 0f, -400f }, new[] { X(sig), X(p.signatureAssets.floorPlanNumber) });
         Press(p.ClickSignatureBackButton, 0);
         Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
@@ -392,6 +397,13 @@ public class PortraitTests : EngineTest
         Press(p.CloseMainInteractivePanel);
         Assert.Equal(new[] { 0f, 800f }, new[] { X(p.discoverPanel), X(p.interactivePanel) });
         Assert.False(p.interactivePanel.activeSelf);
+        // The signature image index is not used in the one-image BHK type either.
+        Press(p.GoToAutographSection);
+        Press(p.ClickFloorPlanIcon);
+        Press(floorButton.OnClick);
+        Press(() => p.ClickAutographBHKButton(1));
+        Console.SetError(stderr);
+        Assert.Equal("", log.ToString());
     }
 
     /// <summary>A tower's full-view gallery opens from its main panel at the header's page and hands
