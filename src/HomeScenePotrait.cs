@@ -969,7 +969,7 @@ public class HomeScenePotrait : MonoBehaviour
 
     public void MakeCall(string mobilePhoneNumber)
     {
-        Application.OpenURL("tel: " + mobilePhoneNumber);
+        Application.OpenURL("tel:" + mobilePhoneNumber);
     }
 
     public void OpenEnquiryForm()
