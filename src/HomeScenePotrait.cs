@@ -989,15 +989,15 @@ public class HomeScenePotrait : MonoBehaviour
     }
 
     /// <summary>
-    /// The field text is joined into the mailto link as typed. The form is cleared right after the
-    /// link is handed to the OS.
+    /// The subject and the field text are percent-encoded into the mailto link. The form is cleared
+    /// right after the link is handed to the OS.
     /// </summary>
     public void SubmitQuery()
     {
         email = "info@residences.example";
         subject = "Query about the residences";
         body = "Name :      " + senderName.text + "\nEmail ID :  " + senderEmail.text + "\nPhone Number : " + senderPhoneNumber.text + "\nEnquiry : " + senderQuery.text + "\n";
-        string mailto = "mailto:" + email + "?subject=" + subject + "&body=" + body;
+        string mailto = "mailto:" + email + "?subject=" + System.Uri.EscapeDataString(subject) + "&body=" + System.Uri.EscapeDataString(body);
         Application.OpenURL(mailto);
         ResetContactFormContent();
     }

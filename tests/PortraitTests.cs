@@ -297,8 +297,8 @@ public class PortraitTests : EngineTest
         Text[] fields = Fields();
         for (int i = 0; i < 4; i++) fields[i].text = fields[i].transform.parent.GetComponent<InputField>().text = typed[i];
         Press(p.SubmitQuery, 0);
-        Assert.Equal("mailto:info@residences.example?subject=Query about the residences&body=Name :      Asha\nEmail ID :  asha@mail.example\n" +
-            "Phone Number : 98765\nEnquiry : Price?\n", Application.OpenedURLs.Single());
+        Assert.Equal("mailto:info@residences.example?subject=Query%20about%20the%20residences&body=Name%20%3A%20%20%20%20%20%20Asha%0A" +
+            "Email%20ID%20%3A%20%20asha%40mail.example%0APhone%20Number%20%3A%2098765%0AEnquiry%20%3A%20Price%3F%0A", Application.OpenedURLs.Single());
         Assert.All(fields, f => Assert.Equal("", f.transform.parent.GetComponent<InputField>().text));
         fields[0].transform.parent.GetComponent<InputField>().text = "Asha";
         Press(p.CloseEnquiryForm, 0);
