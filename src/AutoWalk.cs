@@ -283,12 +283,11 @@ public class AutoWalk : MonoBehaviour
     IEnumerator TouchWait()
     {
         yield return new WaitForSeconds(5);
-        // If the walk moved on while the visitor looked around, the camera is turned to face the
-        // segment's turn angle; otherwise it is recentered.
-        if (touchedSegmentIndex < segmentIndex && CamPath[pathIndex].noOfPath.Length > 1)
+        // If the walk moved on to another segment while the visitor looked around, the camera is
+        // turned to face that segment's turn angle; otherwise it is recentered.
+        if (touchedSegmentIndex < segmentIndex && CamPath[pathIndex].noOfPath.Length > 1 && segmentIndex < CamPath[pathIndex].noOfPath.Length)
         {
-            // localRotation.y is a quaternion component, not an angle in degrees.
-            OrbitCamera.GetComponent<Orbit_Box>().SetRotationHorizontal((CamPath[pathIndex].noOfPath[segmentIndex].AngleOfTurn) - (TargetForPath.transform.localRotation.y) - 90);
+            OrbitCamera.GetComponent<Orbit_Box>().SetRotationHorizontal((CamPath[pathIndex].noOfPath[segmentIndex].AngleOfTurn) - (TargetForPath.transform.localEulerAngles.y) - 90);
             OrbitCamera.GetComponent<Orbit_Box>().SetRotationVertical(0);
         }
         else

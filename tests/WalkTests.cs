@@ -520,5 +520,19 @@ public class WalkTests : EngineTest
         Assert.False(a.autoWalkCanvas.activeSelf);
         Assert.True(a.fadeImage.gameObject.activeSelf && a.miniMapButtonAndroid.activeSelf);
         Assert.Equal(Vector3.zero, a.TargetForPath.transform.position);
+
+        // 5 s after a release the view faces the new segment's turn, or recentres after the last one.
+        a.CamPath[0].noOfPath = new[] { new NoOfPath { AngleOfTurn = 90, PathDelay = 1, AngleDelay = 1 }, new NoOfPath { AngleOfTurn = 270, PathDelay = 1, AngleDelay = 1 } };
+        Transform cam = a.OrbitCamera;
+        cam.GetComponent<Orbit_Box>().itsTarget = a.TargetForPath.transform;
+        void Tap() { Input.mouseButtonsDown[0] = true; Frames(1); Input.mouseButtonsUp[0] = true; Frames(1); }
+        Seconds(2.5f);
+        Tap();
+        Seconds(5.1f);
+        Assert.Equal(90f, cam.eulerAngles.y, 1);
+        Seconds(1.9f);
+        Tap();
+        Seconds(5.1f);
+        Assert.Equal(0f, cam.eulerAngles.y, 1);
     }
 }
