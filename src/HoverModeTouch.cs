@@ -66,14 +66,17 @@ public class HoverModeTouch : MonoBehaviour
     #region UnityMethods-------------------------------------------------------
     //-----------------------------------------------------------------------------------------
 
-    void Start()
+    void Awake()
     {
-        // stores the orbit camera's initial position at the start
-
-        GameObject.FindGameObjectWithTag("HomeUI").transform.localScale = new Vector3(1, 1, 1);
+        // stores the orbit camera's initial position before the first OnEnable, which runs before Start
 
         // Captured once, and reused by OnEnable to put the camera back where it started.
         initTargetPosition = OrbitCam.transform.position;
+    }
+
+    void Start()
+    {
+        GameObject.FindGameObjectWithTag("HomeUI").transform.localScale = new Vector3(1, 1, 1);
     }
 
     private void OnEnable()

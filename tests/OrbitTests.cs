@@ -130,6 +130,18 @@ public class OrbitTests : EngineTest
         Frames(1);
         Pinch(100, 200);
         View(box, 30, 20, 50);
+
+        // A later scene's orbit view: OnEnable, before Start, puts the camera back where it was placed.
+        Engine.Build(() =>
+        {
+            box = Cam(null, 10, 4, 60);
+            box.transform.position = new Vector3(0, 5, -10);
+            h = Add<HoverModeTouch>();
+            h.OrbitCam = box.gameObject;
+            h.orbitTouch = Fingers(box);
+        });
+        Frames(1);
+        Assert.Equal(new Vector3(0, 5, -10), box.transform.position);
     }
 
     [Fact]
