@@ -89,6 +89,7 @@ public class HoverModeTouch2 : MonoBehaviour
 
         fader.SetTransparency(1f);
         fader.gameObject.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(FadeIn(fader));
     }
     public void ClickOnGroundFloor()
@@ -102,6 +103,7 @@ public class HoverModeTouch2 : MonoBehaviour
 
         fader.SetTransparency(1f);
         fader.gameObject.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(FadeIn(fader));
         // Applied after the fade starts, so the camera jump happens behind the opaque fader.
         GroundFloorSetting2.GetComponent<Orbit_Box_CamSettings>().Apply();
@@ -121,6 +123,7 @@ public class HoverModeTouch2 : MonoBehaviour
 
         fader.SetTransparency(1f);
         fader.gameObject.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(FadeIn(fader));
         FirstFloorCamSetting3.GetComponent<Orbit_Box_CamSettings>().Apply();
 
@@ -134,6 +137,7 @@ public class HoverModeTouch2 : MonoBehaviour
 
         fader.SetTransparency(1f);
         fader.gameObject.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(FadeIn(fader));
         defaultCamSetting.GetComponent<Orbit_Box_CamSettings>().Apply();
     }
@@ -141,10 +145,10 @@ public class HoverModeTouch2 : MonoBehaviour
     private IEnumerator FadeIn(Image img)
     {
         // Fading Effect towards black used on canvas
+        // Each click stops the fade before it and starts this one from 1, so only one fade runs.
+        FadeValue = 1;
         while (FadeValue > 0.01f)
         {
-            // FadeValue lives on the instance, so rapid floor clicks start coroutines that share
-            // it and end the fade early.
             FadeValue -= Time.deltaTime / 1.5f;
             img.SetTransparency(FadeValue);
             yield return null;

@@ -18,6 +18,8 @@ public class RecursiveFader : MonoBehaviour
 	/// </summary>
 	void OnEnable () 
 	{
+        // A chain left running while only the component was disabled is stopped before a new one starts.
+        StopAllCoroutines();
         if (Inverse)
         {
             StartCoroutine(FadeIn(gameObject.GetComponent<Image>()));
