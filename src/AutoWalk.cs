@@ -87,7 +87,7 @@ public class AutoWalk : MonoBehaviour
         {
             isAutoTourCanvasOpen = true;
             autoWalkCanvas.SetActive(true);
-            StartCoroutine(SetTimer());
+            StartCoroutine("SetTimer");
 
             miniMapImageAndroid.SetActive(false);
             miniMapImageStandAlone.SetActive(false);
@@ -170,9 +170,8 @@ public class AutoWalk : MonoBehaviour
     {
         fadeImage.gameObject.SetActive(true);
         isGoClicked = true;
-        // StopCoroutine is given a new enumerator here, not the running one, so it does not stop a
-        // SetTimer already started.
-        StopCoroutine(SetTimer());
+        // Stops the SetTimer started by name in OnEnable, so it cannot set onTimer later.
+        StopCoroutine("SetTimer");
 
         isAutoTourCanvasOpen = false;
         // Scaling to zero as well as deactivating keeps the canvas hidden if something reactivates

@@ -236,6 +236,7 @@ public class HoverModeTouch : MonoBehaviour
     private IEnumerator FadeIn(Image img)
     {
         // Fading Effect towards black used on canvas
+        FadeValue = 1;
         while (FadeValue > 0.01f)
         {
             // FadeValue is shared, so the fade takes about 1.5 seconds from 1 down to 0.01.

@@ -20,9 +20,9 @@ public class KgfSliderPan : MonoBehaviour
             if (touch1.phase == TouchPhase.Began)
             {
                 firstPos = new Vector2(touch1.position.x, touch1.position.y);
-                // Both the bottom-edge test and the right-edge test use Screen.width. On a
-                // 1080-wide screen, touches below y=108 or right of x=972 turn the panel off.
-                if (firstPos.y < Screen.width * 0.1f || firstPos.x > Screen.width * 0.9f)
+                // The bottom-edge test uses Screen.height and the right-edge test Screen.width. On a
+                // 1920x1080 screen, touches below y=108 or right of x=1728 turn the panel off.
+                if (firstPos.y < Screen.height * 0.1f || firstPos.x > Screen.width * 0.9f)
                 {
                     kgfTouch.SetActive(false);
                 }

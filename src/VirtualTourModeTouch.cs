@@ -150,7 +150,7 @@ public class VirtualTourModeTouch : MonoBehaviour
             
             isVirtualTourCanvasOpen = true;
             virtualTourCanvas.SetActive(true);
-            StartCoroutine(SetTimer());
+            StartCoroutine("SetTimer");
             if (SwitchPlatform.android)
             {
                 virtualTourCameraAndroid.position = gyroTopView.position;
@@ -206,7 +206,7 @@ public class VirtualTourModeTouch : MonoBehaviour
     {
         // isGoClicked stops the 15 s timer path from dismissing the instructions a second time.
         isGoClicked = true;
-        StopCoroutine(SetTimer());
+        StopCoroutine("SetTimer");
         fader.SetTransparency(1);
         fader.gameObject.SetActive(true);
         StartCoroutine(FadeIn(fader));
@@ -351,10 +351,11 @@ public class VirtualTourModeTouch : MonoBehaviour
 
     /// <summary>
     /// FadeValue drops by 1/1.5 per second, so alpha goes from 1 to 0.01 in about 1.5 s, roughly 90
-    /// frames at 60 fps. It is reset to 1 only when the fade finishes.
+    /// frames at 60 fps. It is set to 1 when a fade starts, so a fade cut short leaves no partial value.
     /// </summary>
     IEnumerator FadeIn(Image img)
     {
+        FadeValue = 1;
         while (FadeValue > 0.01f)
         {
             FadeValue -= Time.deltaTime / 1.5f;

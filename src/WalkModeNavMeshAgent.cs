@@ -69,7 +69,7 @@ public class WalkModeNavMeshAgent : MonoBehaviour
         yield return new WaitForSeconds(0.50f);
         playerCamera.GetComponent<GaussianBlur>().StartBlur();
         yield return new WaitForSeconds(0.5f);
-        StartCoroutine(TweenWalkDelay());
+        StartCoroutine("TweenWalkDelay");
     }
     System.Collections.IEnumerator TweenWalkDelay()
     {
@@ -99,7 +99,7 @@ public class WalkModeNavMeshAgent : MonoBehaviour
     private void ResetTween()
     {
         checkDestination = false;
-        StopCoroutine(TweenWalkDelay());
+        StopCoroutine("TweenWalkDelay");
         walkModeTouch.leftJoystick.SetActive(true);
         walkModeTouch.rightJoystick.SetActive(true);
     }

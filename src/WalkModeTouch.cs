@@ -184,7 +184,7 @@ public class WalkModeTouch : MonoBehaviour
             if (walkCounter == 0)//Walk Mode Garbage UI Buttons
             {
                 walkInstructionParent.SetActive(true);
-                StartCoroutine(SetTimer());
+                StartCoroutine("SetTimer");
                 walkCounter = walkCounter + 1;
             }
             else
@@ -312,7 +312,7 @@ public class WalkModeTouch : MonoBehaviour
         if (walkCounter == 0)
         {
             walkInstructionParent.SetActive(true);
-            StartCoroutine(SetTimer());
+            StartCoroutine("SetTimer");
             walkCounter = walkCounter + 1;
         }
         else
@@ -351,7 +351,7 @@ public class WalkModeTouch : MonoBehaviour
     public void ClickWalkInstruction()
     {
         isGoClicked = true;
-        StopCoroutine(SetTimer());
+        StopCoroutine("SetTimer");
 
         fader.SetTransparency(1f);
         fader.gameObject.SetActive(true);
@@ -402,6 +402,7 @@ public class WalkModeTouch : MonoBehaviour
      /// </summary>
      IEnumerator FadeIn(Image img)
     {
+        FadeValue = 1;
         while (FadeValue > 0.01f)
         {
             FadeValue -= Time.deltaTime / 1.5f;
