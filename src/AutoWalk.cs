@@ -87,7 +87,7 @@ public class AutoWalk : MonoBehaviour
         {
             isAutoTourCanvasOpen = true;
             autoWalkCanvas.SetActive(true);
-            StartCoroutine(SetTimer());
+            StartCoroutine("SetTimer");
 
             miniMapImageAndroid.SetActive(false);
             miniMapImageStandAlone.SetActive(false);
@@ -170,9 +170,8 @@ public class AutoWalk : MonoBehaviour
     {
         fadeImage.gameObject.SetActive(true);
         isGoClicked = true;
-        // StopCoroutine is given a new enumerator here, not the running one, so it does not stop a
-        // SetTimer already started.
-        StopCoroutine(SetTimer());
+        // Stops the SetTimer started by name in OnEnable, so it cannot set onTimer later.
+        StopCoroutine("SetTimer");
 
         isAutoTourCanvasOpen = false;
         // Scaling to zero as well as deactivating keeps the canvas hidden if something reactivates
@@ -283,12 +282,11 @@ public class AutoWalk : MonoBehaviour
     IEnumerator TouchWait()
     {
         yield return new WaitForSeconds(5);
-        // If the walk moved on while the visitor looked around, the camera is turned to face the
-        // segment's turn angle; otherwise it is recentered.
-        if (touchedSegmentIndex < segmentIndex && CamPath[pathIndex].noOfPath.Length > 1)
+        // If the walk moved on to another segment while the visitor looked around, the camera is
+        // turned to face that segment's turn angle; otherwise it is recentered.
+        if (touchedSegmentIndex < segmentIndex && CamPath[pathIndex].noOfPath.Length > 1 && segmentIndex < CamPath[pathIndex].noOfPath.Length)
         {
-            // localRotation.y is a quaternion component, not an angle in degrees.
-            OrbitCamera.GetComponent<Orbit_Box>().SetRotationHorizontal((CamPath[pathIndex].noOfPath[segmentIndex].AngleOfTurn) - (TargetForPath.transform.localRotation.y) - 90);
+            OrbitCamera.GetComponent<Orbit_Box>().SetRotationHorizontal((CamPath[pathIndex].noOfPath[segmentIndex].AngleOfTurn) - (TargetForPath.transform.localEulerAngles.y) - 90);
             OrbitCamera.GetComponent<Orbit_Box>().SetRotationVertical(0);
         }
         else

@@ -66,14 +66,17 @@ public class HoverModeTouch : MonoBehaviour
     #region UnityMethods-------------------------------------------------------
     //-----------------------------------------------------------------------------------------
 
-    void Start()
+    void Awake()
     {
-        // stores the orbit camera's initial position at the start
-
-        GameObject.FindGameObjectWithTag("HomeUI").transform.localScale = new Vector3(1, 1, 1);
+        // stores the orbit camera's initial position before the first OnEnable, which runs before Start
 
         // Captured once, and reused by OnEnable to put the camera back where it started.
         initTargetPosition = OrbitCam.transform.position;
+    }
+
+    void Start()
+    {
+        GameObject.FindGameObjectWithTag("HomeUI").transform.localScale = new Vector3(1, 1, 1);
     }
 
     private void OnEnable()
@@ -233,6 +236,7 @@ public class HoverModeTouch : MonoBehaviour
     private IEnumerator FadeIn(Image img)
     {
         // Fading Effect towards black used on canvas
+        FadeValue = 1;
         while (FadeValue > 0.01f)
         {
             // FadeValue is shared, so the fade takes about 1.5 seconds from 1 down to 0.01.
