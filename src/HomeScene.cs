@@ -126,11 +126,11 @@ public class HomeScene : MonoBehaviour
     /// </summary>
     public void OnValueChanged(bool isTrue)
     {
-        // At speed 7 the checkmark grows from 0 to 1 well inside the one-second delay in Wait, so
-        // the tick is visible before the disclaimer hides.
+        // At speed 7 the checkmark grows from 0 to 1 well inside the one-second delay in
+        // WaitAndHideDisclaimer, so the tick is visible before the disclaimer hides.
         iTween.ScaleTo(agreeCheckmark, iTween.Hash("scale", new Vector3(1, 1, 1), "speed", 7, "easetype", "linear"));
         PlayerPrefs.SetInt("FirstTime", 1);
-        StartCoroutine(Wait());
+        StartCoroutine(WaitAndHideDisclaimer());
     }
 
     /// <summary>
@@ -140,7 +140,7 @@ public class HomeScene : MonoBehaviour
     {
         iTween.ScaleTo(disagreeCheckmark, iTween.Hash("scale", new Vector3(1, 1, 1), "speed", 7, "easetype", "linear"));
         // The one-second delay lets the checkmark animation play before the application quits.
-        StartCoroutine(Wait1());
+        StartCoroutine(WaitAndQuit());
     }
 
     public void CloseQuitPanel()
@@ -157,13 +157,13 @@ public class HomeScene : MonoBehaviour
     /// <summary>
     /// The trailing yield is harmless; the coroutine simply ends one frame later.
     /// </summary>
-    IEnumerator Wait()
+    IEnumerator WaitAndHideDisclaimer()
     {
         yield return new WaitForSeconds(1f);
         Disclaimer.SetActive(false);
         yield return null;
     }
-    IEnumerator Wait1()
+    IEnumerator WaitAndQuit()
     {
         yield return new WaitForSeconds(1f);
         Application.Quit();
