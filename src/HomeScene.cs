@@ -113,10 +113,10 @@ public class HomeScene : MonoBehaviour
         }
     }
 
-    public static int x;
+    public static int instructionPagesClosed;
     public void DisableInstruction()
     {
-        x++;
+        instructionPagesClosed++;
         HomeInstructionPage.SetActive(false);
     }
 
@@ -294,7 +294,7 @@ public class HomeScene : MonoBehaviour
     /// </summary>
     public void NextInstruction()
     {
-        x++;
+        instructionPagesClosed++;
         GameObject temp = EventSystem.current.currentSelectedGameObject;
         temp.transform.parent.gameObject.SetActive(false);
     }
