@@ -289,14 +289,12 @@ public class HomeScene : MonoBehaviour
     int counter = 0;
     /// <summary>
     /// The button that invokes this must be the current EventSystem selection. Its parent, the
-    /// instruction page, is what gets hidden. If nothing is selected, temp is null and the call
-    /// throws.
+    /// instruction page, is what gets hidden. If nothing is selected, the call throws.
     /// </summary>
     public void NextInstruction()
     {
         instructionPagesClosed++;
-        GameObject temp = EventSystem.current.currentSelectedGameObject;
-        temp.transform.parent.gameObject.SetActive(false);
+        EventSystem.current.currentSelectedGameObject.transform.parent.gameObject.SetActive(false);
     }
 
     /// <summary>
