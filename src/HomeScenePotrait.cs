@@ -236,7 +236,7 @@ public class HomeScenePotrait : MonoBehaviour
 
     public static bool instruction;
 
-    bool fakebool;
+    bool returnHomeStarted;
 
     public static bool vr;
     // Use this for initialization
@@ -363,7 +363,7 @@ public class HomeScenePotrait : MonoBehaviour
     /// forces portrait, scales root back to 1, scrolls the interactive list to the top and unloads
     /// LoadingSceneHome. isGoingHome is cleared only after the unload and one more second.
     /// </summary>
-    IEnumerator FakeDelay()
+    IEnumerator ReturnHomeDelay()
     {
         buttonInvoke.GetComponent<Button>().onClick.Invoke();
         yield return new WaitForSeconds(1f);
@@ -395,8 +395,8 @@ public class HomeScenePotrait : MonoBehaviour
         }
 
         // While another scene such as LoadingSceneHome is loaded on top, this UI is hidden by
-        // scaling root to zero until LoadingSceneHome.isGoingHome turns true. fakebool then
-        // latches, so FakeDelay starts once rather than on every frame.
+        // scaling root to zero until LoadingSceneHome.isGoingHome turns true. returnHomeStarted
+        // then latches, so ReturnHomeDelay starts once rather than on every frame.
         if (SceneManager.sceneCount > 1)
         {
             Debug.Log(LoadingSceneHome.isGoingHome);
@@ -404,10 +404,10 @@ public class HomeScenePotrait : MonoBehaviour
             {
                 root.transform.localScale = new Vector3(0, 0, 0);
             }
-            else if(!fakebool)
+            else if(!returnHomeStarted)
             {
-                fakebool = true;
-                StartCoroutine(FakeDelay());
+                returnHomeStarted = true;
+                StartCoroutine(ReturnHomeDelay());
             }
         }
 
