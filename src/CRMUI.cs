@@ -615,10 +615,10 @@ public class CRMUI : MonoBehaviour
         sendingText.gameObject.SetActive(false);
         sentText.gameObject.SetActive(true);
         // The "sent" notice hides itself after 1.5 seconds.
-        StartCoroutine(Delay());
+        StartCoroutine(HideSentNotice());
     }
 
-    IEnumerator Delay()
+    IEnumerator HideSentNotice()
     {
         yield return new WaitForSeconds(1.5f);
         sentText.gameObject.SetActive(false);
