@@ -25,7 +25,7 @@ public class CRMUI : MonoBehaviour
     public GameObject floorPlanImageAndButtonsParent;
     public GameObject floorPlanImagesParent;
     public static string floorNumber;
-    string floorName;
+    string layoutSceneName;
     public static char[] ch;
     public static string buttonNumber;
     public static string currentSelectedFloorPlan;
@@ -272,7 +272,7 @@ public class CRMUI : MonoBehaviour
         StartCoroutine(GetApartmentDetail(apartmentInfoApi, uniqueID));
 
         floorNumber = buttonParent;
-        floorName = sceneName;
+        layoutSceneName = sceneName;
         // The last child of floorPlanImagesParent is a shared element that is always shown with
         // any layout. That is why the loop below stops at count − 2, so it is never matched as a
         // floor.
@@ -390,9 +390,9 @@ public class CRMUI : MonoBehaviour
     public void b1()
     {
         Debug.Log(floorNumber);
-        Debug.Log(floorName);
+        Debug.Log(layoutSceneName);
         Debug.Log(EventSystem.current.currentSelectedGameObject.gameObject.transform.parent.tag);
-        Debug.Log(floorName);
+        Debug.Log(layoutSceneName);
         GameObject.FindGameObjectWithTag("HomeUI").transform.localScale = new Vector3(0, 0, 0);
         if (SceneManager.GetSceneByName(SwitchScene.currName).isLoaded)
         {
@@ -415,7 +415,7 @@ public class CRMUI : MonoBehaviour
         Caching.ClearCache();
         Resources.UnloadUnusedAssets();
 
-        SwitchScene.currName = floorName;
+        SwitchScene.currName = layoutSceneName;
         SceneManager.LoadScene("LoadingScene", LoadSceneMode.Additive);
 
         // This is set after the additive load is requested, so it is visible from the next frame
