@@ -651,11 +651,11 @@ public class CRMUI : MonoBehaviour
     {
         // Empty pieces from repeated spaces add nothing, and a string with no spaces comes back
         // unchanged.
-        string[] abc = str.Split(' ');
+        string[] parts = str.Split(' ');
         str = string.Empty;
-        for (int i = 0; i < abc.Length; i++)
+        for (int i = 0; i < parts.Length; i++)
         {
-            str += abc[i];
+            str += parts[i];
         }
         return str;
     }
