@@ -157,7 +157,7 @@ public class CRMUI : MonoBehaviour
         }
         // The selected button's name must be a whole number, or int.Parse throws. Button N selects
         // child N − 1, so "1" highlights child 0.
-        int convertButtonInfo = int.Parse(buttonNumber);
+        int selectedButtonNumber = int.Parse(buttonNumber);
         int scrollChilds = scrollContent.gameObject.transform.GetChildCount();
         // The loop is bounded by scrollContent's child count but also indexes floorPanel.
         // floorPanel needs at least as many children, each with a Text at child index 1.
@@ -166,7 +166,7 @@ public class CRMUI : MonoBehaviour
             scrollContent.transform.GetChild(i).gameObject.SetActive(false);
             floorPanel.transform.GetChild(i).gameObject.GetComponent<Image>().color = new Color32(6, 97, 163, 255);
             floorPanel.transform.GetChild(i).GetChild(1).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 255);
-            if (convertButtonInfo - 1 == i)
+            if (selectedButtonNumber - 1 == i)
             {
                 floorPanel.transform.GetChild(i).gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
                 floorPanel.transform.GetChild(i).GetChild(1).gameObject.GetComponent<Text>().color = new Color32(6, 97, 163, 255);
