@@ -574,7 +574,7 @@ public class CRMUI : MonoBehaviour
         successText.text = "Success : 10";
         smtpServer.Port = smtpPort;
         successText.text = "Success : 11";
-        smtpServer.Credentials = new NetworkCredential("info@developer.example", smtpPassword) as ICredentialsByHost;
+        smtpServer.Credentials = new NetworkCredential("info@developer.example", smtpPassword);
         successText.text = "Success : 12";
         smtpServer.EnableSsl = true;
         successText.text = "Success : 13";
