@@ -212,19 +212,19 @@ public class CRMUI : MonoBehaviour
         // must stay matched, or no branch will ever match.
         if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "21th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "st Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "st Floor";
         }
         else if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "22th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "nd Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "nd Floor";
         }
         else if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "23th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "rd Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "rd Floor";
         }
         else
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor";
         }
         floorPlanImageAndButtonsParent.transform.GetChild(26).gameObject.SetActive(true);
     }
@@ -364,19 +364,19 @@ public class CRMUI : MonoBehaviour
 
         if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "21th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "st Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "st Floor";
         }
         else if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "22th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "nd Floor ").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "nd Floor ";
         }
         else if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "23th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "rd Floor ").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "rd Floor ";
         }
         else
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor ").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor ";
         }
 
         statusPanel.SetActive(false);
