@@ -452,8 +452,7 @@ public class CRMUI : MonoBehaviour
 
         // This throws if the reply is not JSON or lacks data.Status. Any status other than the
         // three below leaves "Loading....." on screen.
-        JsonData jsonV = JsonMapper.ToObject(www.text);
-        apiStatus = jsonV["data"]["Status"].ToString();
+        apiStatus = JsonMapper.ToObject(www.text)["data"]["Status"].ToString();
 
         Debug.Log(apiStatus);
 
