@@ -143,7 +143,7 @@ public class SwitchScene : MonoBehaviour
     /// Shared path for the numbered apartment buttons. It clears the previous tour and home
     /// decorations, then replaces everything with LoadingScene.
     /// </summary>
-    void PreLoadSequence(string name)
+    void PreLoadSequence(string sceneName)
     {
         // Unloading first keeps a tour opened earlier from staying resident beside the next one.
         if (SceneManager.GetSceneByName(currName).isLoaded == true)
@@ -170,7 +170,7 @@ public class SwitchScene : MonoBehaviour
         GameObject.FindGameObjectWithTag("UIRoot").transform.localScale = new Vector3(0, 0, 0);
         // currName is set before the load call. Unity switches scenes only after this frame, so
         // the value already names the requested tour when LoadingScene starts.
-        currName = name;
+        currName = sceneName;
         // Single mode replaces every loaded scene, this one included. The open calls below load
         // additively instead and keep the home scene alive.
         SceneManager.LoadScene("LoadingScene");
