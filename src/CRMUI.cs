@@ -25,7 +25,7 @@ public class CRMUI : MonoBehaviour
     public GameObject floorPlanImageAndButtonsParent;
     public GameObject floorPlanImagesParent;
     public static string floorNumber;
-    string floorName;
+    string layoutSceneName;
     public static char[] ch;
     public static string buttonNumber;
     public static string currentSelectedFloorPlan;
@@ -157,7 +157,7 @@ public class CRMUI : MonoBehaviour
         }
         // The selected button's name must be a whole number, or int.Parse throws. Button N selects
         // child N − 1, so "1" highlights child 0.
-        int convertButtonInfo = int.Parse(buttonNumber);
+        int selectedButtonNumber = int.Parse(buttonNumber);
         int scrollChilds = scrollContent.gameObject.transform.GetChildCount();
         // The loop is bounded by scrollContent's child count but also indexes floorPanel.
         // floorPanel needs at least as many children, each with a Text at child index 1.
@@ -166,7 +166,7 @@ public class CRMUI : MonoBehaviour
             scrollContent.transform.GetChild(i).gameObject.SetActive(false);
             floorPanel.transform.GetChild(i).gameObject.GetComponent<Image>().color = new Color32(6, 97, 163, 255);
             floorPanel.transform.GetChild(i).GetChild(1).gameObject.GetComponent<Text>().color = new Color32(255, 255, 255, 255);
-            if (convertButtonInfo - 1 == i)
+            if (selectedButtonNumber - 1 == i)
             {
                 floorPanel.transform.GetChild(i).gameObject.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
                 floorPanel.transform.GetChild(i).GetChild(1).gameObject.GetComponent<Text>().color = new Color32(6, 97, 163, 255);
@@ -212,19 +212,19 @@ public class CRMUI : MonoBehaviour
         // must stay matched, or no branch will ever match.
         if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "21th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "st Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "st Floor";
         }
         else if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "22th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "nd Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "nd Floor";
         }
         else if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "23th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "rd Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "rd Floor";
         }
         else
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor";
         }
         floorPlanImageAndButtonsParent.transform.GetChild(26).gameObject.SetActive(true);
     }
@@ -272,7 +272,7 @@ public class CRMUI : MonoBehaviour
         StartCoroutine(GetApartmentDetail(apartmentInfoApi, uniqueID));
 
         floorNumber = buttonParent;
-        floorName = sceneName;
+        layoutSceneName = sceneName;
         // The last child of floorPlanImagesParent is a shared element that is always shown with
         // any layout. That is why the loop below stops at count − 2, so it is never matched as a
         // floor.
@@ -364,19 +364,19 @@ public class CRMUI : MonoBehaviour
 
         if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "21th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "st Floor").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "st Floor";
         }
         else if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "22th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "nd Floor ").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "nd Floor ";
         }
         else if (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor " == "23th Floor ")
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "rd Floor ").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "rd Floor ";
         }
         else
         {
-            floorNumberText.text = (Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor ").ToString();
+            floorNumberText.text = Orbit_Box_Utility.GetLastPart(currentSelectedFloorPlan, 'r') + "th Floor ";
         }
 
         statusPanel.SetActive(false);
@@ -390,9 +390,9 @@ public class CRMUI : MonoBehaviour
     public void b1()
     {
         Debug.Log(floorNumber);
-        Debug.Log(floorName);
+        Debug.Log(layoutSceneName);
         Debug.Log(EventSystem.current.currentSelectedGameObject.gameObject.transform.parent.tag);
-        Debug.Log(floorName);
+        Debug.Log(layoutSceneName);
         GameObject.FindGameObjectWithTag("HomeUI").transform.localScale = new Vector3(0, 0, 0);
         if (SceneManager.GetSceneByName(SwitchScene.currName).isLoaded)
         {
@@ -415,7 +415,7 @@ public class CRMUI : MonoBehaviour
         Caching.ClearCache();
         Resources.UnloadUnusedAssets();
 
-        SwitchScene.currName = floorName;
+        SwitchScene.currName = layoutSceneName;
         SceneManager.LoadScene("LoadingScene", LoadSceneMode.Additive);
 
         // This is set after the additive load is requested, so it is visible from the next frame
@@ -452,8 +452,7 @@ public class CRMUI : MonoBehaviour
 
         // This throws if the reply is not JSON or lacks data.Status. Any status other than the
         // three below leaves "Loading....." on screen.
-        JsonData jsonV = JsonMapper.ToObject(www.text);
-        apiStatus = jsonV["data"]["Status"].ToString();
+        apiStatus = JsonMapper.ToObject(www.text)["data"]["Status"].ToString();
 
         Debug.Log(apiStatus);
 
@@ -574,7 +573,7 @@ public class CRMUI : MonoBehaviour
         successText.text = "Success : 10";
         smtpServer.Port = smtpPort;
         successText.text = "Success : 11";
-        smtpServer.Credentials = new NetworkCredential("info@developer.example", smtpPassword) as ICredentialsByHost;
+        smtpServer.Credentials = new NetworkCredential("info@developer.example", smtpPassword);
         successText.text = "Success : 12";
         smtpServer.EnableSsl = true;
         successText.text = "Success : 13";
@@ -615,10 +614,10 @@ public class CRMUI : MonoBehaviour
         sendingText.gameObject.SetActive(false);
         sentText.gameObject.SetActive(true);
         // The "sent" notice hides itself after 1.5 seconds.
-        StartCoroutine(Delay());
+        StartCoroutine(HideSentNotice());
     }
 
-    IEnumerator Delay()
+    IEnumerator HideSentNotice()
     {
         yield return new WaitForSeconds(1.5f);
         sentText.gameObject.SetActive(false);
@@ -651,11 +650,11 @@ public class CRMUI : MonoBehaviour
     {
         // Empty pieces from repeated spaces add nothing, and a string with no spaces comes back
         // unchanged.
-        string[] abc = str.Split(' ');
+        string[] parts = str.Split(' ');
         str = string.Empty;
-        for (int i = 0; i < abc.Length; i++)
+        for (int i = 0; i < parts.Length; i++)
         {
-            str += abc[i];
+            str += parts[i];
         }
         return str;
     }
