@@ -59,8 +59,8 @@ public class AutoWalk : MonoBehaviour
 
     int pathIndex, segmentIndex, touchedSegmentIndex;
 
-    bool mini;
-    bool map;
+    bool isMiniMapOpen;
+    bool isMiniMapBusy;
 
     [HideInInspector] public GameObject homeSceneButtonParent;
 
@@ -307,8 +307,8 @@ public class AutoWalk : MonoBehaviour
         // WaitForSeconds follows scaled time, so the game is paused only after the 1 s open
         // animation has finished.
         yield return new WaitForSeconds(1);
-        mini = true;
-        map = false;
+        isMiniMapOpen = true;
+        isMiniMapBusy = false;
 
         // A zero timeScale freezes the tour coroutine and iTween moves while the minimap is open.
         Time.timeScale = 0f;
@@ -326,8 +326,8 @@ public class AutoWalk : MonoBehaviour
                                                            "speed", 7,
                                                            "easeType", "linear"));
         yield return new WaitForSeconds(0.3f);
-        mini = false;
-        map = false;
+        isMiniMapOpen = false;
+        isMiniMapBusy = false;
 
         Time.timeScale = 1f;
 
@@ -344,10 +344,10 @@ public class AutoWalk : MonoBehaviour
 
     public void ScaleMinimap()
     {
-        if (!mini && !map)
+        if (!isMiniMapOpen && !isMiniMapBusy)
         {
-            // map acts as a busy flag so repeated clicks do nothing until PausedState sets mini.
-            map = true;
+            // isMiniMapBusy makes repeated clicks do nothing until PausedState sets isMiniMapOpen.
+            isMiniMapBusy = true;
 
             Debug.Log("Open Map!!");
 
@@ -363,10 +363,10 @@ public class AutoWalk : MonoBehaviour
 
     public void CloseMinimap()
     {
-        // Works only once the open animation has finished and mini is set.
-        if (mini && !map)
+        // Works only once the open animation has finished and isMiniMapOpen is set.
+        if (isMiniMapOpen && !isMiniMapBusy)
         {
-            map = true;
+            isMiniMapBusy = true;
 
             mapOnAndroid.SetActive(false);
             mapOffAndroid.SetActive(true);
@@ -381,8 +381,8 @@ public class AutoWalk : MonoBehaviour
                                                            "easeType", "linear"));
             // The close scale-out is started before timeScale returns to 1, so it plays as time
             // resumes.
-            mini = false;
-            map = false;
+            isMiniMapOpen = false;
+            isMiniMapBusy = false;
 
             Time.timeScale = 1f;
         }
