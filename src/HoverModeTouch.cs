@@ -50,7 +50,7 @@ public class HoverModeTouch : MonoBehaviour
     #region  Private variables-------------------------------------------------------
     //-----------------------------------------------------------------------------------------
     private float FadeValue = 1f; // Fade effect value for UI elements
-    private Vector3 initTargetPosition; // Initial position of the target object
+    private Vector3 initOrbitCamPosition; // Initial position of the orbit camera
     private bool onTimer; // Flag to indicate if a timer is active
     private bool isGoClicked; // Flag to indicate if the "Go" button is clicked
     #endregion
@@ -71,7 +71,7 @@ public class HoverModeTouch : MonoBehaviour
         // stores the orbit camera's initial position before the first OnEnable, which runs before Start
 
         // Captured once, and reused by OnEnable to put the camera back where it started.
-        initTargetPosition = OrbitCam.transform.position;
+        initOrbitCamPosition = OrbitCam.transform.position;
     }
 
     void Start()
@@ -126,7 +126,7 @@ public class HoverModeTouch : MonoBehaviour
             fader.SetTransparency(1f);
             fader.gameObject.SetActive(true);
             StartCoroutine(FadeIn(fader));
-            OrbitCam.transform.position = initTargetPosition;
+            OrbitCam.transform.position = initOrbitCamPosition;
             OrbitCam.GetComponent<Orbit_Box>().itsPanningOffset = Vector3.zero;
             OrbitCam.GetComponent<Orbit_Box>().SetRotationHorizontal(HorizontalStartValue);
             OrbitCam.GetComponent<Orbit_Box>().SetRotationVertical(VerticalStartValue);
