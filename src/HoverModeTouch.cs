@@ -200,8 +200,7 @@ public class HoverModeTouch : MonoBehaviour
             SceneManager.UnloadScene("LoadingScene");
         }
 
-        var currentScene = SceneManager.GetActiveScene().name;
-        if (currentScene == "Exterior_Touch" )
+        if (SceneManager.GetActiveScene().name == "Exterior_Touch" )
         {
         }
         #endregion
