@@ -103,8 +103,7 @@ public class ContactUsMenu : MonoBehaviour
     {
         // Subject and body are empty, which leaves both to the mail client; emailid is inserted as
         // is.
-        string addr = "mailto:" + emailid + "?subject=&body=";
-        Application.OpenURL(addr);
+        Application.OpenURL("mailto:" + emailid + "?subject=&body=");
 
     }
 
