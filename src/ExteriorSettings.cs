@@ -258,7 +258,7 @@ public class ExteriorSettings : MonoBehaviour
             StartCoroutine(FadeOut(FaderImg2));
             FaderImg.raycastTarget = true;
             FaderImg2.raycastTarget = true;
-            StartCoroutine(AddDelay2());
+            StartCoroutine(MarkSettingsOn());
             isSettingsOn = true;
             state = 1;
 
@@ -296,7 +296,7 @@ public class ExteriorSettings : MonoBehaviour
 
     }
 
-    IEnumerator AddDelay2()
+    IEnumerator MarkSettingsOn()
     {
         isSettingsOn = true;
         state = 1;

@@ -266,7 +266,7 @@ public class LayoutSettings : MonoBehaviour
             StartCoroutine(FadeOut(FaderImg));
             FaderImg.raycastTarget = true;
             FaderImg.raycastTarget = true;
-            StartCoroutine(AddDelay2());
+            StartCoroutine(MarkSettingsOn());
         }
         else if (isSettingsOn)
         {
@@ -306,7 +306,7 @@ public class LayoutSettings : MonoBehaviour
         }
     }
 
-    IEnumerator AddDelay2()
+    IEnumerator MarkSettingsOn()
     {
         isSettingsOn = true;
         state = 1;
