@@ -13,11 +13,11 @@ public class Go_To_Home : MonoBehaviour
     
     void Start()
     {
-        StartCoroutine(Wait());
+        StartCoroutine(WaitAndLoadHome());
         
     }
 
-    IEnumerator Wait()
+    IEnumerator WaitAndLoadHome()
     {
         // Scaled time, so a timeScale of 0 stalls the splash.
         yield return new WaitForSeconds(3f);
