@@ -28,8 +28,8 @@ public class LoadingSceneHome : MonoBehaviour   {
 
 	public IEnumerator Load()
 	{
-		float i = 0f;
-		float j = 0f;
+		float angle = 0f;
+		float reverseAngle = 0f;
 
 		AsyncOperation async = SceneManager.LoadSceneAsync(sceneName, LoadSceneMode.Additive);
 
@@ -38,11 +38,11 @@ public class LoadingSceneHome : MonoBehaviour   {
 		// scene reports loaded.
 		while(isLoading)
 		{
-			i += 5f;
-			j -= 5f;
-			loadingImage1.transform.localRotation = Quaternion.Euler(0f, 0f, i);
-			loadingImage2.transform.localRotation = Quaternion.Euler(0f, 0f, j);
-			loadingImage3.transform.localRotation = Quaternion.Euler(0f, 0f, i);
+			angle += 5f;
+			reverseAngle -= 5f;
+			loadingImage1.transform.localRotation = Quaternion.Euler(0f, 0f, angle);
+			loadingImage2.transform.localRotation = Quaternion.Euler(0f, 0f, reverseAngle);
+			loadingImage3.transform.localRotation = Quaternion.Euler(0f, 0f, angle);
 
 			// Condition to Unset the isLoading to normal
 			if (SceneManager.GetSceneByName(sceneName).isLoaded)
