@@ -35,9 +35,6 @@ public class LoadingScene : MonoBehaviour   {
 
     public IEnumerator Load()
     {
-			float i = 0f;
-			float j = 0f;
-
 			if (SwitchScene.currName == "Home")
 			{
 				AsyncOperation async = SceneManager.LoadSceneAsync(SwitchScene.currName, LoadSceneMode.Single);
